@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ContinuousClickData:BaseUIData
+{
+    public int planeenum = 0;
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+
+public class CreatSingInScript : MonoBehaviour
+{
+    /// <summary>
+    /// 签到物体
+    /// </summary>
+    public GameObject SingIn;
+    public GameObject SingInSeven;
+    private int count=0;
+    private List<GameObject> singin_ListArr;
+
+    void Start()
+    {
+        CreatSinginNum();
+    }
+
+    /// <summary>
+    /// 创建签到数
+    /// </summary>
+    public void CreatSinginNum()
+    {
+        if (singin_ListArr==null)
+        {
+            singin_ListArr = new List<GameObject>();
+        }
+        else
+        {
+            for (int i = 0; i < singin_ListArr.Count; i++)
+            {
+                Destroy(singin_ListArr[i]);
+            }
+            singin_ListArr.Clear();
+        }
+        for (int i = 0; i < 2; i++)
+        {
+            for (int j = 0; j < 3; j++)
+            {
+                count++;
+                GameObject temp = Instantiate(SingIn, transform);
+                temp.transform.localPosition = new Vector3(76 + j * 300, -76 - i * 200, 0);
+                temp.GetComponent<SIngIDSetScript>().ID = count;
+                singin_ListArr.Add(temp);
+                if (count >=6)
+                {
+                    GameObject temp2 = Instantiate(SingInSeven, transform);
+                   
+                    temp2.transform.localPosition = new Vector3(375f, -480f, 0);
+                    singin_ListArr.Add(temp2);
+                    temp2.transform.GetComponent<SIngIDSetScript>().ID = 7;
+                    count = 0;
+                }
+            }
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HideGo : MonoBehaviour
+{
+    public void hideGo()
+    {
+        gameObject.SetActive(false);
+    }
+}
