@@ -255,3 +255,59 @@ public class vidoeScenes
         }
     }
 }
+
+/// <summary>
+/// The TopOn interstitial. The constructor preloads one; the game shows its interstitials
+/// through CsjAdManager.
+/// </summary>
+public class interstitialScenes
+{
+    static string mPlacementId_interstitial_all = AdConfig.AT.InterstitialPosId;
+
+    public interstitialScenes()
+    {
+        AnyThinkAds.Api.ATInterstitialAd.Instance.loadInterstitialAd(mPlacementId_interstitial_all, new System.Collections.Generic.Dictionary<string, object>());
+    }
+}
+
+/// <summary>
+/// The TopOn native (feed) ad. showNative shows the loaded ad, or starts a load when none is
+/// ready; cleanView removes the shown ad and loads the next one.
+/// </summary>
+public class nativeScenes
+{
+    static string mPlacementId_native_all = AdConfig.AT.FeePosId;
+    AnyThinkAds.Api.ATNativeAdView nativeAdView;
+
+    public nativeScenes()
+    {
+        this.loadNative();
+    }
+
+    void loadNative()
+    {
+        AnyThinkAds.Api.ATNativeAd.Instance.loadNativeAd(mPlacementId_native_all, new System.Collections.Generic.Dictionary<string, object>());
+    }
+
+    public void showNative()
+    {
+        Debug.Log("Developer show native....");
+        if (AnyThinkAds.Api.ATNativeAd.Instance.hasAdReady(mPlacementId_native_all))
+        {
+            nativeAdView = new AnyThinkAds.Api.ATNativeAdView();
+            AnyThinkAds.Api.ATNativeAd.Instance.renderAdToScene(mPlacementId_native_all, nativeAdView);
+            return;
+        }
+        this.loadNative();
+    }
+
+    public void cleanView()
+    {
+        if (nativeAdView != null)
+        {
+            AnyThinkAds.Api.ATNativeAd.Instance.cleanAdView(mPlacementId_native_all, nativeAdView);
+            nativeAdView = null;
+            this.loadNative();
+        }
+    }
+}

@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Wind.Advertisements.Platform.Android.Bridge;
 
 public class AsyncLoadScene : MonoBehaviour
 {

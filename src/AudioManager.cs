@@ -63,3 +63,8 @@ public class AudioManager : UnityDoDesSingle<AudioManager>
         return www;
     }
 }
+
+public enum AudioName
+{
+    欢呼
+}

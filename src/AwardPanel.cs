@@ -1,7 +1,5 @@
-using Cocos.Win2015_RalroZa.Scripts;
 using UnityEngine;
 using UnityEngine.UI;
-using Config = Assets.Scripts.Config;
 
 
 /// <summary>
@@ -238,4 +236,12 @@ public class AwardPanel : BaseUI
         }
     }
     #endregion
+}
+
+public enum GetEnmu
+{
+    Common,
+    Direct,
+    Ads,
+    Confirm
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public abstract class BaseUI : MonoBehaviour
 {
-    public abstract string UIPrefabName { get; }//UI 预制体的名字
-    public abstract string UIDescribe { get; }//UI描述
+    public virtual string UIPrefabName { get { return null; } }//UI 预制体的名字
+    public virtual string UIDescribe { get { return null; } }//UI描述
 
     /// <summary>
     /// UIManager calls this once, right after instantiating the prefab and before the first Open.

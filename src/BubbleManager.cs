@@ -54,7 +54,7 @@ public class BubbleManager : MonoBehaviour
         }
         bool isbag = DayGetNum%5==chuindex;
         delayTime = 5;
-        await Task.Delay(TimeSpan.FromSeconds(DayGetNum==0? 14:delayTime));
+        await System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(DayGetNum==0? 14:delayTime));
         DayGetNum += 1;
 
 

@@ -214,7 +214,7 @@ public class GameDataManager : UnityDoDesSingle<GameDataManager>
 			//购买金额达到上限的时候加剩余的不足部分
 			if (GameDataModel.DayBuyHBMoney > MaxHbMoney)
 			{
-				HbMoney += (GameDataModel.DayBuyHBMoney- MaxHbMoney);
+				HbMoney += glod - (GameDataModel.DayBuyHBMoney - MaxHbMoney);
 			}
 			else
 			{
@@ -306,7 +306,7 @@ public class GameDataManager : UnityDoDesSingle<GameDataManager>
 	public System.Action<UpgradeEnum> AddWeaponRefreshState;	
 	public void RefreshAddWeapon()
 	{
-		AddWeaponRefreshState?.Invoke(Gold < GameDataModel.GetCurrRole().GetNextWeaponUpgradeCost ? UpgradeEnum.lockState : UpgradeEnum.normal);
+		AddWeaponRefreshState?.Invoke(Gold < GameDataModel.GetCurrRole().GetNextWeaponUpgradeCost ? UpgradeEnum.unable : UpgradeEnum.goldUp);
 	}
 	public void UpWeapon(bool isAds)
 	{
@@ -349,7 +349,7 @@ public class GameDataManager : UnityDoDesSingle<GameDataManager>
 	public System.Action<UpgradeEnum> AddLevelSpeedRefreshState;
 	public void RefreshAddSpeed()
 	{
-		AddLevelSpeedRefreshState?.Invoke(Gold < GameDataModel.GetCurrRole().GetNextSpeedUpgradeCost ? UpgradeEnum.lockState : UpgradeEnum.normal);
+		AddLevelSpeedRefreshState?.Invoke(Gold < GameDataModel.GetCurrRole().GetNextSpeedUpgradeCost ? UpgradeEnum.unable : UpgradeEnum.goldUp);
 	}
 	public void UpSpeed(bool isAds)
 	{
@@ -385,7 +385,7 @@ public class GameDataManager : UnityDoDesSingle<GameDataManager>
 	public System.Action<UpgradeEnum> AddLevelOffLineEarningsRefreshState;
 	public void RefreshAddLevelOffLineEarnings()
 	{
-		AddLevelOffLineEarningsRefreshState?.Invoke(Gold < GameDataModel.GetCurrRole().GetNextOfflineEarningsUpgradeCost ? UpgradeEnum.lockState : UpgradeEnum.normal);
+		AddLevelOffLineEarningsRefreshState?.Invoke(Gold < GameDataModel.GetCurrRole().GetNextOfflineEarningsUpgradeCost ? UpgradeEnum.unable : UpgradeEnum.goldUp);
 	}
 	public void UpOffline(bool isAds)
 	{

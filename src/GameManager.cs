@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameLoading;
 using LitJson;
 using System.Collections;
 using System.Collections.Generic;

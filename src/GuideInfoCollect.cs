@@ -46,3 +46,9 @@ public class GuideInfoCollect : MonoBehaviour
         transform.SetSiblingIndex(SiblingIndex);
     }
 }
+
+public enum MaskEnum
+{
+    ImageMask,
+    Tooltip
+}

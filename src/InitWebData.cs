@@ -39,7 +39,7 @@ public class InitWebData : MonoBehaviour
 
     async void ceshi()
     {
-        await Task.Delay(System.TimeSpan.FromSeconds(1));
+        await System.Threading.Tasks.Task.Delay(System.TimeSpan.FromSeconds(1));
     } 
 
     private void OnApplicationFocus(bool focus)

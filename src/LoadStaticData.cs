@@ -67,3 +67,8 @@ public class LoadStaticData    //csv文件读取,这个类载入MonoScript
         UnityEngine.Debug.Log(string.Format("Function CostTime：{0} ms", stopWatch.ElapsedMilliseconds));
     }
 }
+
+public interface IReader
+{
+    string this[string name] { set; }
+}

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using NewSaveLogic;
 using UnityEngine;
 using UnityEngine.UI;
 

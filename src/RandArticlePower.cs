@@ -263,28 +263,3 @@ public class RandArticlePower : MonoBehaviour
         return from += i;
     }
 }
-
-/// <summary>
-/// A zone on the gauge covering (startScope, endScope].
-/// </summary>
-public struct ArticleScope//表示一个区域
-{
-    public float startScope;
-    public float endScope;
-
-    public ArticleScope(float s, float e)
-    {
-        startScope = s;
-        endScope = e;
-    }
-    public bool Contain(float value)//是否包含某个值
-    {
-        // The start is excluded and the end included, so a value on a shared border belongs only
-        // to the lower band.
-        if (value > (this.startScope) && value <= (this.endScope))
-        {
-            return true;
-        }
-        return false;
-    }
-}

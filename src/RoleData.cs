@@ -147,3 +147,11 @@ public class ExGroup
     public string Name;
     public int ExNum;
 }
+
+public enum RoleUpgradeType
+{
+    Not,
+    Upgrade,
+    Advance,
+    Max
+}

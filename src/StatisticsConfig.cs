@@ -115,6 +115,11 @@ using System.Reflection;
         StartDownLoadTaskNum,
         StartDownLoadSOLNENEXTaskNum,
         StartDownLoadCSJTaskNum,
+        /// <summary>
+        /// 开始WN下载任务数
+        /// </summary>
+        [Remark(" 开始WN下载任务数")]
+        StartDownLoadWNTaskNum,
         RedCheatSetSuccess,
 
         /// <summary>
@@ -129,7 +134,17 @@ using System.Reflection;
         /// <summary>
         /// 看广告奖励的次数
         /// </summary>
-        KVNAdVideoNum
+        KVNAdVideoNum,
+        /// <summary>
+        /// 过关无红包金币激励视频
+        /// </summary>
+        [Remark(" 过关无红包金币激励视频")]
+        PassNoHBCoinRewardVideo,
+        /// <summary>
+        /// 失败无红包金币激励视频
+        /// </summary>
+        [Remark(" 失败无红包金币激励视频")]
+        PassFailNoHBCoinRewardVideo
     }
 }
 

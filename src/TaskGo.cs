@@ -1,10 +1,8 @@
 /// <summary>
 /// 任务子类脚本
 /// </summary>
-using Cocos.Win2015_RalroZa.Scripts;
 using UnityEngine;
 using UnityEngine.UI;
-using Config = Assets.Scripts.Config;
 
 public class TaskGo : MonoBehaviour
 {

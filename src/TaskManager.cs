@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Cocos.Win2015_RalroZa.Scripts;
 using UnityEngine;
 using UnityEngine.UI;
-using Config = Assets.Scripts.Config;
 /// <summary>
 /// 任务管理器
 /// </summary>

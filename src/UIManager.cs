@@ -131,3 +131,10 @@ public class UIManager : UnityDoDesSingle<UIManager>
         }
     }
 }
+
+public enum UILevel
+{
+    Default,
+    Top,
+    Middle
+}

@@ -150,7 +150,7 @@ public class WithdrawPanel : BaseUI
             UnityDoDesSingle<StatisticsManager>.Get.SetEventId(StatisticsConfig.EventId.WithdrawVideo);
             UnityDoDesSingle<AdManager>.Get.ShowRewardAd(() => {
                 isRefresh = true;
-            }, cutOut: false);
+            }, isresidue: false);
 
         };
 
@@ -173,7 +173,7 @@ public class WithdrawPanel : BaseUI
         UnityDoDesSingle<AudioManager>.Get.PauseBg();
             if (UnityDoDesSingle<GameDataManager>.Get.GameDataModel.Token != "")
             {
-                UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isquery: true);
+                UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isSum: true);
             }
 
         Toggles[0].isOn = true;
@@ -262,13 +262,14 @@ public class WithdrawPanel : BaseUI
         {
             if (UnityDoDesSingle<GameDataManager>.Get.HbMoney >= WithdrawWay.NewWithdrawWayConfigs[index].canWithdrawWayMoney * 100)
             {
+                int withdrawNum;
                 if (index >= 6)
                 {
                     wayConfig = WithdrawWay.NewWithdrawWayConfigs[index];
                     butTicket_text.text = wayConfig.GetTargetNeedTicket().ToString();
                     uptoggle = toggle; return true;
                 }
-                else if (WithdrawWay.NewWithdrawWayConfigs[index - 1].IsUnlockNext(out int withdrawNum))//判断 上一次有没有 提现过  没有提现过 本次
+                else if (WithdrawWay.NewWithdrawWayConfigs[index - 1].IsUnlockNext(out withdrawNum))//判断 上一次有没有 提现过  没有提现过 本次
                 {
                     wayConfig = WithdrawWay.NewWithdrawWayConfigs[index];
                     butTicket_text.text = wayConfig.GetTargetNeedTicket().ToString();
@@ -316,7 +317,7 @@ public class WithdrawPanel : BaseUI
                             UnityDoDesSingle<GameDataManager>.Get.GameDataModel.WithdrawNum++;
                             JsonTool.Save(UnityDoDesSingle<GameDataManager>.Get.GameDataModel);                           
                             UnityDoDesSingle<HttpTool>.Get.UploadingGameData();
-                            UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isquery: false);
+                            UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isSum: false);
                             JsonTool.Save(UnityDoDesSingle<GameDataManager>.Get.GameDataModel);
                             Tooltip.ShowTooltip("提现成功");
                             UnityDoDesSingle<HttpTool>.Get.WXQuery();
@@ -376,7 +377,7 @@ public class WithdrawPanel : BaseUI
                         UnityDoDesSingle<HttpTool>.Get.WXPay(wayConfig.canWithdrawWayMoney, delegate (int fee) {
                             UnityDoDesSingle<GameDataManager>.Get.HbMoney -= wayConfig.canWithdrawWayMoney * 100;
                             RefreshHBView();
-                            UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isquery: false);//判断   HbMoney 发生改变
+                            UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isSum: false);//判断   HbMoney 发生改变
                             UnityDoDesSingle<HttpTool>.Get.GetGameData(delegate (string data) {
                                 //金币数据
                                 JsonData jd = JsonMapper.ToObject(data);

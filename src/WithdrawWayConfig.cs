@@ -66,3 +66,5 @@ public class WithdrawWayConfig
         return isInfinite || withdrawNum < 1;
     }
 }
+
+public delegate int GetNeedTicket(int num);

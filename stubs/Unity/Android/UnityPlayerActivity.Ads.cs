@@ -1,0 +1,83 @@
+// Stands in for the game's Android activity (com.unity3d.player.UnityPlayerActivity), its ad
+// part: the splash ad, the reports to the SN mediation (SNCC*), and the CSJ (穿山甲) ads that
+// CsjAdManager calls. Ads show at once; a watched reward video is answered with
+// UnitySendMessage to the GameObject and method that the show named.
+using UnityEngine;
+
+namespace com.unity3d.player
+{
+    public partial class UnityPlayerActivity
+    {
+        string csjRewardVideoPosId;
+        string csjFeedPosId;
+
+        public void ShowSpl()
+        {
+            Debug.Log("[Activity] splash ad shown and closed");
+        }
+
+        public void SNCCShow(string codeId, string adn, string adType)
+        {
+            Debug.Log("[Activity] SNCCShow " + codeId + " " + adn + " " + adType);
+        }
+
+        public void SNCCClick(string codeId, string adn, string adType)
+        {
+            Debug.Log("[Activity] SNCCClick " + codeId + " " + adn + " " + adType);
+        }
+
+        public void SNCCWithdraw(string adToken, float amount, string extra)
+        {
+            Debug.Log("[Activity] SNCCWithdraw " + adToken + " " + amount);
+        }
+
+        public void CsjInit(string appId)
+        {
+            Debug.Log("[Activity] CSJ init " + appId);
+        }
+
+        public void CsjLoadRewardVideoAd(string posId)
+        {
+            csjRewardVideoPosId = posId;
+            Debug.Log("[Activity] CSJ reward video loaded " + posId);
+        }
+
+        public bool CsjIsRewardVideoAdReady()
+        {
+            return csjRewardVideoPosId != null;
+        }
+
+        public void CsjShowRewardVideoAd(string gameObjectName, string callbackMethod)
+        {
+            string posId = csjRewardVideoPosId;
+            if (posId == null)
+            {
+                Debug.Log("[Activity] CSJ reward video not loaded");
+                return;
+            }
+            csjRewardVideoPosId = null;
+            Debug.Log("[Activity] CSJ reward video shown " + posId);
+            UnityPlayer.UnitySendMessage(gameObjectName, callbackMethod, posId);
+        }
+
+        public void CsjShowInterstitialAd(string posId)
+        {
+            Debug.Log("[Activity] CSJ interstitial shown and closed " + posId);
+        }
+
+        public void CsjShowFeedAd(string posId)
+        {
+            csjFeedPosId = posId;
+            Debug.Log("[Activity] CSJ feed ad shown " + posId);
+        }
+
+        public void CsjDisFeedAd()
+        {
+            if (csjFeedPosId != null)
+            {
+                Debug.Log("[Activity] CSJ feed ad removed " + csjFeedPosId);
+                csjFeedPosId = null;
+            }
+        }
+    }
+}
