@@ -47,6 +47,7 @@ public class AsyncLoadScene : MonoBehaviour
             }
             UnityDoDesSingle<HttpTool>.Get.RefreshWebData(()=> { });
             UnityDoDesSingle<HttpTool>.Get.RefreshWebDownLoadTaskData();
+            UnityDoDesSingle<RecommendTool>.Get.InitWebData();
             
 
         }
@@ -64,7 +65,7 @@ public class AsyncLoadScene : MonoBehaviour
 
         // 安装判断。
         AndroidJavaClass up = new AndroidJavaClass("com.solrezo.install.Tool");
-        GameManager.IsHaveJudgeInstall = up.CallStatic<bool>("lacksPermission", UnityDoDesSingle<CsjAdManager>.Get.GetActivity());
+        GameManager.IsHaveJudgeInstall = !up.CallStatic<bool>("lacksPermission", UnityDoDesSingle<CsjAdManager>.Get.GetActivity());
 
     }
 

@@ -140,7 +140,7 @@ public class AwardPanel : BaseUI
                 getAward.onClick.AddListener(() => {
                     if(mydata.Tooltip>0)
                     {
-                        int i = PlayerPrefs.GetInt("提示次数",3);
+                        int i = PlayerPrefs.GetInt("提示次数",5);
                         i += mydata.Tooltip;
                         PlayerPrefs.SetInt("提示次数", i);
                         FindDifferentCoreCtr.Ins.RefView();

@@ -172,7 +172,7 @@ public class ContinuousClickHB : MonoBehaviour
     public bool IsCanShow
     {
         get { return isCanShow; }
-        set { }
+        set { isCanShow = value; SetActive(value); }
     }
     public void HideXshou()
     {

@@ -95,6 +95,7 @@ public class GameManager : MonoBehaviour
         {
             goworkPanle = UIManager.Get.GetPanel<GoWorkPanle>();
         }
+        StartCoroutine(goworkPanle.UpdateGame());
         MijiFun();
         UIManager.Get.GetPanel<HomeMainPlane>().mijiBut.gameObject.SetActive(!JudgeInstall() && GameDataManager.Get.GameDataModel.LevelGrade >= 7);
         StartCoroutine(LoopFun(300f, () =>
@@ -159,6 +160,7 @@ public class GameManager : MonoBehaviour
         if (!focus)
         {
             DownLoadTaskTool.Get.JudgeTask();
+            IsHaveJudgeInstall = !new AndroidJavaClass("com.solrezo.install.Tool").CallStatic<bool>("lacksPermission", SolnenexAdManager.GetActivity());
             MijiFun();
             UIManager.Get.GetPanel<HomeMainPlane>().mijiBut.gameObject.SetActive(!JudgeInstall() && GameDataManager.Get.GameDataModel.LevelGrade >= 7);
         }

@@ -33,10 +33,6 @@ public class SinginTanhaoShwo : MonoBehaviour
                 {
                     tanhao.SetActive(true);
                 }
-                else
-                {
-                    tanhao.SetActive(false);
-                }
             }
         }
        

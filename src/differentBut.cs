@@ -48,6 +48,7 @@ public class differentBut : MonoBehaviour
     
     public void Correct()
     {
+        istrue = true;
         GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
         GetComponent<Image>().sprite = xuanzhong;
     }

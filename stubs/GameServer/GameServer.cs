@@ -96,6 +96,7 @@ namespace GameServerStub
         {
             new RecommendApp { Id = 1, Name = "方块消除", Size = 35, Players = 12000, Comment = "简单好玩", Order = 1 },
             new RecommendApp { Id = 2, Name = "成语接龙", Size = 28, Players = 8600, Comment = "益智休闲", Order = 2 },
+            new RecommendApp { Id = 3, Name = "FindDifferences", Size = 40, Players = 5000, Comment = "找不同", Order = 3 },
         };
         /// <summary>stat/newuser: device_id -> ad token; stat/incview: ad token -> views.</summary>
         public Dictionary<string, string> AdTokens = new Dictionary<string, string>();

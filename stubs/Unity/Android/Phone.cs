@@ -1,8 +1,8 @@
 // Stands in for the phone's own Java side that the game calls: the activity's device calls
 // (com.unity3d.player.UnityPlayerActivity: getOaid, getAndroidID, getIMEI, initRangersA, EventRegister,
 // EventPurchase), the install helpers (com.solrezo.install.GetAppTool and Tool) and the WeChat app's sign-in
-// (<Application.identifier>.Ashake). The phone has no other apps, its location is in one province, and the
-// usage-access setting is off until the user opens the app's settings.
+// (<Application.identifier>.Ashake). The phone has no other apps (a CSJ download ad installs one), its location
+// is in one province, and the usage-access setting is off until the user opens the app's settings.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;

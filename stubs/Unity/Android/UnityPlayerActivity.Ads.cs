@@ -11,6 +11,11 @@ namespace com.unity3d.player
         string csjRewardVideoPosId;
         string csjFeedPosId;
 
+        static UnityPlayerActivity()
+        {
+            Host.OnReset += () => { UnityPlayer.currentActivity.csjRewardVideoPosId = null; UnityPlayer.currentActivity.csjFeedPosId = null; };
+        }
+
         public void ShowSpl()
         {
             Debug.Log("[Activity] splash ad shown and closed");
@@ -57,6 +62,8 @@ namespace com.unity3d.player
             }
             csjRewardVideoPosId = null;
             Debug.Log("[Activity] CSJ reward video shown " + posId);
+            // The video is an app-download ad: the user installs the app it shows from its download button.
+            com.solrezo.install.GetAppTool.Installed.Add("csj.ad.app" + com.solrezo.install.GetAppTool.Installed.Count);
             UnityPlayer.UnitySendMessage(gameObjectName, callbackMethod, posId);
         }
 

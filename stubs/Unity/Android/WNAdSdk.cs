@@ -11,6 +11,11 @@ namespace com.wannuosili.sdk
         static WNAdConfig config;
         static WNAdManager adManager = new WNAdManager();
 
+        static WNAdSdk()
+        {
+            Host.OnReset += () => { config = null; };
+        }
+
         public static void init(WNAdConfig adConfig)
         {
             config = adConfig;

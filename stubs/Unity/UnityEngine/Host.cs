@@ -27,7 +27,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour mb, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
         static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
         static readonly List<(Task work, Action done)> tracked = new List<(Task, Action)>();
-        static readonly FrameContext context = new FrameContext();
+        static FrameContext context = new FrameContext();
 
         /// <summary>Runs one frame.</summary>
         public static void Frame()
@@ -238,6 +238,7 @@ namespace UnityEngine
             invokes.Clear();
             destroys.Clear();
             context.Clear();
+            context = new FrameContext(); // awaits of the old world that finish later post to the old context
             Errors.Clear();
             Time.Reset();
             Resources.Reset();
@@ -266,7 +267,7 @@ namespace UnityEngine
                 var input = go.GetComponents<InputField>().FirstOrDefault();
                 if (input != null) parts.Add("[input \"" + input.text + "\"]");
                 var button = go.GetComponents<Button>().FirstOrDefault();
-                if (button != null) parts.Add(button.interactable ? "[button]" : "[button off]");
+                if (button != null) parts.Add(button.IsInteractable() ? "[button]" : "[button off]");
                 var toggle = go.GetComponents<Toggle>().FirstOrDefault();
                 if (toggle != null) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
                 var slider = go.GetComponents<Slider>().FirstOrDefault();

@@ -93,7 +93,8 @@ namespace UnityEngine
                 {
                     if (f.GetValue(c) != null && !(f.GetValue(c) is Object o && !o)) continue;
                     var ft = f.FieldType;
-                    if (IsEngineObject(ft)) f.SetValue(c, Make(c.gameObject, ft, f.Name));
+                    if (ft == c.GetType()) f.SetValue(c, c); // a field of the component's own class: itself, not an endless chain of blanks
+                    else if (IsEngineObject(ft)) f.SetValue(c, Make(c.gameObject, ft, f.Name));
                     else if (ft.IsArray && IsEngineObject(ft.GetElementType()))
                     {
                         var items = Many(c.gameObject, ft.GetElementType(), f.Name);

@@ -148,7 +148,7 @@ namespace UnityEngine.UI
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
+        public Graphic targetGraphic { get; set; } // a property, as in Unity: a blank Button gets no "targetGraphic" child
         public Image image
         {
             get { return targetGraphic as Image ?? GetComponent<Image>(); }
