@@ -42,21 +42,26 @@ public class CsjAdManager : UnityDoDesSingle<CsjAdManager>
     /// </summary>
     public bool ShowExpressRewardAd()
     {
+        return ShowRewardVideo("CsjShowRewardVideoAd");
+    }
+
+    /// <summary>
+    /// 下载任务直接展示激励视频: the app-download video of the download task.
+    /// </summary>
+    public void DirectShowRewardVideoAd()
+    {
+        ShowRewardVideo("CsjShowDownloadRewardVideoAd");
+    }
+
+    bool ShowRewardVideo(string showMethod)
+    {
         if (GetActivity().Call<bool>("CsjIsRewardVideoAdReady"))
         {
-            GetActivity().Call("CsjShowRewardVideoAd", gameObject.name, "OnRewardVerify");
+            GetActivity().Call(showMethod, gameObject.name, "OnRewardVerify");
             return true;
         }
         LoadRewardVideoAd();
         return false;
-    }
-
-    /// <summary>
-    /// 下载任务直接展示激励视频
-    /// </summary>
-    public void DirectShowRewardVideoAd()
-    {
-        ShowExpressRewardAd();
     }
 
     /// <summary>

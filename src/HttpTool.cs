@@ -385,7 +385,7 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
                 {
                     UnityDoDesSingle<AdManager>.Get.adFeed = int.Parse(_jsonData["adFeed"] + "") == 1 ? true : false;
                     if (ContinuousClickHB.ins != null)
-                        ContinuousClickHB.ins.SetActive(false);
+                        ContinuousClickHB.ins.SetActive(UnityDoDesSingle<AdManager>.Get.adFeed && ContinuousClickHB.ins.IsCanShow);
                 }
 
 

@@ -12,25 +12,10 @@ public class AdTests
     const string Settle = Root + "SettlementPanel(Clone)/";
     const string Award = Root + "AwardPanel(Clone)/";
 
-    static void Login(Play play)
-    {
-        play.Tap(Root + "WXLoginPlane(Clone)/toggle");
-        play.Tap(Root + "WXLoginPlane(Clone)/login_button");
-        play.Do("wait 3");
-    }
-
-    /// <summary>Taps every difference of the level on screen, then waits for the settlement.</summary>
-    static void WinLevel(Play play)
-    {
-        string area = "Game/FindDifferentCoreCtr/" + FindDifferentCoreCtr.Ins.transform.GetChild(0).name + "/area/spot";
-        for (int i = 1; Host.FindPath(area + i) != null; i++) play.Tap(area + i);
-        play.Do("wait 2");
-    }
-
     /// <summary>The settlement's multiple reward: a video, then the reward panel.</summary>
     static string WatchMultiple(Play play)
     {
-        WinLevel(play);
+        play.WinLevel();
         play.Tap(Settle + "three");
         play.Do("wait 3");
         return play.Show();
@@ -44,7 +29,7 @@ public class AdTests
     public void SettlementMultipleRewardPlaysCsjTwiceThenTopOnAndCountsEach()
     {
         using var play = new Play();
-        Login(play);
+        play.LogIn();
         int adv = AdvTask;
         for (int n = 1; n <= 3; n++)
         {
@@ -64,30 +49,22 @@ public class AdTests
     [Fact]
     public void PastTheDaysLimitNoVideoIsShown()
     {
-        int max = Play.Server.MaxVerifiesPerDay;
         Play.Server.MaxVerifiesPerDay = 1;
-        try
-        {
-            using var play = new Play();
-            Login(play);
-            WatchMultiple(play);
-            Assert.Equal(1, GameManager.EveryDayMaxAdNum);
-            play.Tap(Award + "getAward");
-            WatchMultiple(play);
-            Assert.True(Play.Logged("上传令牌失败：今日视频次数已达上限"));
-            play.Tap(Award + "getAward");
-            WinLevel(play);
-            string screen = play.Tap(Settle + "three");
-            Assert.Contains("\"今日广告次数已用完！\"", screen);
-            play.Do("wait 3");
-            Assert.Equal(2, Count("[Activity] CSJ reward video shown"));
-            Assert.Equal(2, Play.Data.DayLookAdSumNum);
-            Assert.Contains(Settle + "three", play.Show());
-        }
-        finally
-        {
-            Play.Server.MaxVerifiesPerDay = max;
-        }
+        using var play = new Play();
+        play.LogIn();
+        WatchMultiple(play);
+        Assert.Equal(1, GameManager.EveryDayMaxAdNum);
+        play.Tap(Award + "getAward");
+        WatchMultiple(play);
+        Assert.True(Play.Logged("上传令牌失败：今日视频次数已达上限"));
+        play.Tap(Award + "getAward");
+        play.WinLevel();
+        string screen = play.Tap(Settle + "three");
+        Assert.Contains("\"今日广告次数已用完！\"", screen);
+        play.Do("wait 3");
+        Assert.Equal(2, Count("[Activity] CSJ reward video shown"));
+        Assert.Equal(2, Play.Data.DayLookAdSumNum);
+        Assert.Contains(Settle + "three", play.Show());
     }
 
     [Fact]
@@ -105,8 +82,8 @@ public class AdTests
     public void FeedInterstitialAndSplashReachTheirStandIns()
     {
         using var play = new Play();
-        Login(play);
-        WinLevel(play);
+        play.LogIn();
+        play.WinLevel();
         Assert.Equal(1, Count("[TopOn] native ad shown"));
         play.Tap(Settle + "three");
         play.Do("wait 3");
@@ -121,14 +98,7 @@ public class AdTests
         Assert.Equal(2, Count("[TopOn] native ad removed"));
         Assert.Equal(0, Count("[Activity] splash ad shown"));
 
-        string dir = Environment.GetEnvironmentVariable("PLAYERPREFS_DIR");
-        play.Dispose();
-        using var again = new Play(start: false);
-        Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", dir);
-        PlayerPrefs.Reload();
-        SceneManager.LoadScene(0);
-        Host.Frame();
-        again.Do("wait 6");
+        using var again = play.Restart();
         Assert.Equal(1, Count("[Activity] splash ad shown"));
     }
 }

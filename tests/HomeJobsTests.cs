@@ -167,9 +167,7 @@ public class HomeJobsTests
         com.solrezo.install.Tool.UsageAccessGranted = true;
         SceneManager.LoadScene(0);
         play.Do("wait 6");
-        play.Tap(Root + "WXLoginPlane(Clone)/toggle");
-        play.Tap(Root + "WXLoginPlane(Clone)/login_button");
-        play.Do("wait 3");
+        play.LogIn();
         play.Tap(Root + "OpenHbPanel(Clone)/tixian");
         string screen = ReachLevel7(play);
         Assert.DoesNotContain(Cheats, screen);

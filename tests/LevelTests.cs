@@ -14,19 +14,17 @@ public class LevelTests
     internal static Play Start()
     {
         var play = new Play();
-        play.Tap(Root + "WXLoginPlane(Clone)/toggle");
-        play.Tap(Root + "WXLoginPlane(Clone)/login_button");
-        play.Do("wait 3");
+        play.LogIn();
         play.Tap(Root + "OpenHbPanel(Clone)/tixian");
         return play;
     }
 
-    internal static string Spot(int i) => "Game/FindDifferentCoreCtr/" + FindDifferentCoreCtr.Ins.transform.GetChild(0).name + "/area/spot" + i;
+    static string Spot(int i) => Play.Spot(i);
 
     internal static void Win(Play play)
     {
-        for (int i = 1; Host.FindPath(Spot(i)) != null; i++) play.Tap(Spot(i));
-        play.Do("wait 4"); // the settlement after 1.5 s, its plain claim 2 s later
+        play.WinLevel();
+        play.Do("wait 2"); // the settlement's plain claim 2 s later
     }
 
     static int Markers(string screen) => screen.Split('\n').Count(l => l.StartsWith("Game/winConditionTooltipParent/") && l.EndsWith("[toggle on]"));

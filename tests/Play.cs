@@ -18,6 +18,7 @@ using Xunit;
 public sealed class Play : IDisposable
 {
     public static readonly GameServer Server = StartServer();
+    static readonly Dictionary<string, object> serverConfig = new Dictionary<string, object>(Server.Config);
     static Dictionary<FieldInfo, object> statics;
 
     static GameServer StartServer()
@@ -33,19 +34,67 @@ public sealed class Play : IDisposable
     }
 
     /// <summary>A new phone: the world, the game's static fields and the stand-ins as at the first start.</summary>
-    public Play(bool start = true)
+    public Play(bool start = true) : this(null, start) { }
+
+    Play(string dir, bool start)
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        if (statics == null)
+        {
+            Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", NewDir());
+            RestoreStatics();
+        }
+        Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", dir ?? NewDir());
         Host.Reset();
         RestoreStatics();
         PlayerPrefs.Reload();
         UnityEngine.Random.InitState(12345);
         lock (UnityEngine.Debug.Lines) UnityEngine.Debug.Lines.Clear();
         Scenes.Register();
-        if (!start) return;
+        if (start) Start();
+    }
+
+    void Start()
+    {
         SceneManager.LoadScene(0);
         Host.Frame();
         Do("wait 6");
+    }
+
+    /// <summary>A phone that played before: the first-open wipe done and these PlayerPrefs set, then started.</summary>
+    public static Play Returning(Action prefs)
+    {
+        var play = new Play(start: false);
+        PlayerPrefs.SetInt("IsOneOpen", 1);
+        prefs();
+        play.Start();
+        return play;
+    }
+
+    static string NewDir() => Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+
+    /// <summary>The same phone started again: its PlayerPrefs kept, the world new, the server as it is.</summary>
+    public Play Restart()
+    {
+        AssertNoErrors();
+        return new Play(Environment.GetEnvironmentVariable("PLAYERPREFS_DIR"), true);
+    }
+
+    /// <summary>The path of the level's spot i on screen.</summary>
+    public static string Spot(int i) => "Game/FindDifferentCoreCtr/" + FindDifferentCoreCtr.Ins.transform.GetChild(0).name + "/area/spot" + i;
+
+    /// <summary>Taps every difference of the level on screen, then waits for the settlement.</summary>
+    public void WinLevel()
+    {
+        for (int i = 1; Host.FindPath(Spot(i)) != null; i++) Tap(Spot(i));
+        Do("wait 2");
+    }
+
+    /// <summary>Agrees to the user agreement and signs in with WeChat.</summary>
+    public void LogIn()
+    {
+        Tap("Canvas/UIRoot/Default/WXLoginPlane(Clone)/toggle");
+        Tap("Canvas/UIRoot/Default/WXLoginPlane(Clone)/login_button");
+        Do("wait 3");
     }
 
     /// <summary>The game's static fields go back to their values before the first test.</summary>
@@ -81,5 +130,14 @@ public sealed class Play : IDisposable
     public static bool Logged(string text) => Lines().Any(l => l.Contains(text));
     public static GamePlayerDataModel Data => GameDataManager.Get.GameDataModel;
 
-    public void Dispose() => Assert.Empty(Host.Errors.Select(e => e.ToString()));
+    void AssertNoErrors() => Assert.Empty(Host.Errors.Select(e => e.ToString()));
+
+    /// <summary>The game threw nothing; the server's settings go back for the next test.</summary>
+    public void Dispose()
+    {
+        Server.Clock = () => DateTime.Now;
+        Server.Config = new Dictionary<string, object>(serverConfig);
+        Server.MaxVerifiesPerDay = 35;
+        AssertNoErrors();
+    }
 }

@@ -11,40 +11,7 @@ public class ServerJobsTests
 {
     const string Login = "Canvas/UIRoot/Default/WXLoginPlane(Clone)/";
 
-    static void LogIn(Play play)
-    {
-        play.Tap(Login + "toggle");
-        play.Tap(Login + "login_button");
-        play.Do("wait 2");
-    }
-
     static User Me => Play.Server.FindUser(Play.Data.Token);
-
-    /// <summary>The same phone started again: its PlayerPrefs folder kept, the world new.</summary>
-    static Play Restart(Play old)
-    {
-        string dir = Environment.GetEnvironmentVariable("PLAYERPREFS_DIR");
-        old.Dispose();
-        var play = new Play(start: false);
-        Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", dir);
-        PlayerPrefs.Reload();
-        SceneManager.LoadScene(0);
-        Host.Frame();
-        play.Do("wait 6");
-        return play;
-    }
-
-    /// <summary>Runs a test with the server's config and clock put back afterwards.</summary>
-    static void WithServer(Action test)
-    {
-        var config = new Dictionary<string, object>(Play.Server.Config);
-        try { test(); }
-        finally
-        {
-            Play.Server.Config = config;
-            Play.Server.Clock = () => DateTime.Now;
-        }
-    }
 
     [Fact]
     public void LoginNeedsTheAgreementThenSavesTheWeChatAccount()
@@ -54,7 +21,7 @@ public class ServerJobsTests
         Assert.Contains("\"请同意用户协议\"", screen);
         Assert.False(Play.Logged("code wx-"));
 
-        LogIn(play);
+        play.LogIn();
         User me = Me;
         Assert.NotNull(me);
         Assert.Equal(me.Nickname, Play.Data.WxName);
@@ -75,7 +42,7 @@ public class ServerJobsTests
         old.GameData["Diamond"] = 5000;
         lock (Play.Server.Sync) Play.Server.Users.Add(old);
 
-        LogIn(play);
+        play.LogIn();
         Assert.Equal(old.Token, Play.Data.Token);
         Assert.Equal(5000, GameDataManager.Get.HbMoney);
         Assert.True(Play.Data.IsOldUser);
@@ -95,7 +62,7 @@ public class ServerJobsTests
     }
 
     [Fact]
-    public void SyncAppliesTheServerConfigAndKeepsTheDataOnTheServer() => WithServer(() =>
+    public void SyncAppliesTheServerConfigAndKeepsTheDataOnTheServer()
     {
         Play.Server.Config["jfCoin"] = 20000;
         Play.Server.Config["ttNum"] = 4;
@@ -112,17 +79,17 @@ public class ServerJobsTests
         Assert.True(AdManager.Get.adUp);
         Assert.Equal(Play.Server.AdTokens[com.solrezo.install.GetAppTool.DeviceId], Play.Data.AdToken);
 
-        LogIn(play);
+        play.LogIn();
         Assert.Equal("1", Me.GameData["Level"].ToString());
         lock (Play.Server.Sync) Me.GameData["Life"] = 2;
-        play = Restart(play);
+        play = play.Restart();
         Assert.Equal(2, Play.Data.WithdrawNum);
         Assert.True(Play.Logged("提现总次数2"));
         play.Dispose();
-    });
+    }
 
     [Fact]
-    public void UpdateDownloadsTheApkAndAsksThePhoneToInstallIt() => WithServer(() =>
+    public void UpdateDownloadsTheApkAndAsksThePhoneToInstallIt()
     {
         Play.Server.NeedVersions = "99_100";
         using var play = new Play();
@@ -138,22 +105,22 @@ public class ServerJobsTests
         Assert.Equal(downloads + 1, Play.Server.ApkDownloads);
         Assert.Contains("update99_100.apk", com.solrezo.install.GetAppTool.Installed);
         Assert.True(Play.Logged("[phone] installed " + apk));
-    });
+    }
 
     [Fact]
-    public void NoUpdateWhenTheListedVersionsMissThisOne() => WithServer(() =>
+    public void NoUpdateWhenTheListedVersionsMissThisOne()
     {
         Play.Server.NeedVersions = "101_1000";
         using var play = new Play();
         Assert.True(Play.Logged("各版本号1000"));
         Assert.DoesNotContain("UpdatePanel", play.Show());
-    });
+    }
 
     [Fact]
     public void RecordPanelListsTheServersWithdrawals()
     {
         using var play = new Play();
-        LogIn(play);
+        play.LogIn();
         lock (Play.Server.Sync)
         {
             Play.Server.Withdrawals.Add(new Withdrawal { Token = Play.Data.Token, OrderNo = "r1", Fee = 30, Time = new DateTime(2026, 3, 1, 9, 0, 0) });
@@ -172,7 +139,7 @@ public class ServerJobsTests
     static readonly DateTime T0 = new DateTime(2026, 5, 10, 12, 0, 0);
 
     [Fact]
-    public void TimeKeeperRecordsWebTimeAndCountsOnlineSeconds() => WithServer(() =>
+    public void TimeKeeperRecordsWebTimeAndCountsOnlineSeconds()
     {
         Play.Server.Clock = () => T0.AddSeconds(Time.time);
         using var play = new Play();
@@ -182,10 +149,10 @@ public class ServerJobsTests
         Assert.InRange(online, 9, 11);
         DateTime now = Convert.ToDateTime(WEBTimeManagerScript.CurrentTime);
         Assert.InRange((T0.AddSeconds(Time.time) - now).TotalSeconds, 0, 2);
-    });
+    }
 
     [Fact]
-    public void NewDayStartsTheOnlineCountAgain() => WithServer(() =>
+    public void NewDayStartsTheOnlineCountAgain()
     {
         DateTime late = new DateTime(2026, 5, 10, 23, 59, 40);
         Play.Server.Clock = () => late.AddSeconds(Time.time);
@@ -198,10 +165,10 @@ public class ServerJobsTests
         Assert.InRange(WEBTimeManagerScript.CurrentOnLineTime, 0, 6);
         Assert.Equal(0, OnLineTimeManagerScript.OnLineGetAwardCount);
         Assert.Equal(late.Date.AddDays(1), Convert.ToDateTime(WEBTimeManagerScript.LastOnLineTime).Date);
-    });
+    }
 
     [Fact]
-    public void OffLineTimerRecordsTheTimeAwayAtTheNextStart() => WithServer(() =>
+    public void OffLineTimerRecordsTheTimeAwayAtTheNextStart()
     {
         DateTime clock = T0;
         Play.Server.Clock = () => clock;
@@ -210,9 +177,9 @@ public class ServerJobsTests
         Assert.Contains(T0.ToString(), PlayerPrefs.GetString("OffTimer"));
 
         clock = T0.AddMinutes(90);
-        play = Restart(play);
+        play = play.Restart();
         Assert.True(Play.Logged("[warn] 90"));
         Assert.Contains(clock.ToString(), PlayerPrefs.GetString("OffTimer"));
         play.Dispose();
-    });
+    }
 }

@@ -12,25 +12,11 @@ public class UnstartedPartsTests
     const string Work = "Canvas/UIRoot/Default/GoWorkPanle(Clone)/";
     const string Menu = "Canvas/UIRoot/Middle/MenuPanel(Clone)/";
 
-    static void LogIn(Play play)
-    {
-        play.Tap("Canvas/UIRoot/Default/WXLoginPlane(Clone)/toggle");
-        play.Tap("Canvas/UIRoot/Default/WXLoginPlane(Clone)/login_button");
-        play.Do("wait 2");
-    }
-
-    /// <summary>Runs a test with the server's clock put back afterwards.</summary>
-    static void WithClock(Action test)
-    {
-        try { test(); }
-        finally { Play.Server.Clock = () => DateTime.Now; }
-    }
-
     [Fact]
-    public void GoWorkShiftEndsByTheServerClockAndPaysThroughAVideo() => WithClock(() =>
+    public void GoWorkShiftEndsByTheServerClockAndPaysThroughAVideo()
     {
         using var play = new Play();
-        LogIn(play);
+        play.LogIn();
         play.Tap(Home + "gowordBut");
         play.Tap(Work + "goWork_but");
         string screen = play.Show();
@@ -51,7 +37,7 @@ public class UnstartedPartsTests
         play.Tap("Canvas/UIRoot/Default/AwardPanel(Clone)/getAward");
         Assert.False(GameDataManager.Get.GoWorkModel.isWork);
         Assert.Equal(4, GameDataManager.Get.GoWorkModel.goWorkNum);
-    });
+    }
 
     [Fact]
     public void RecommendTabListsTheServersAppsButNotTheGameWithTheirIcons()
@@ -76,7 +62,7 @@ public class UnstartedPartsTests
     public void EnvelopeShowsOnHomeHidesOnOtherTabsAndPaysAfterEightTaps()
     {
         using var play = new Play();
-        LogIn(play);
+        play.LogIn();
         play.Tap(Menu + "play");
         Assert.Contains(Envelope + "ContinuousClickHBBut [touch]", play.Show());
         int hb = Play.Data.HBMoney;
@@ -102,21 +88,16 @@ public class UnstartedPartsTests
     [Fact]
     public void PastTheServersAdFeedNumTheEnvelopePaysNothing()
     {
-        var config = new System.Collections.Generic.Dictionary<string, object>(Play.Server.Config);
         Play.Server.Config["adFeedNum"] = 1;
-        try
-        {
-            using var play = new Play();
-            play.Tap(Menu + "play");
-            for (int i = 0; i < 8; i++) play.Tap(Envelope + "ContinuousClickHBBut");
-            int hb = Play.Data.HBMoney;
-            Assert.True(hb > 0);
-            for (int i = 0; i < 8; i++) play.Tap(Envelope + "ContinuousClickHBBut");
-            Assert.Equal(hb, Play.Data.HBMoney);
-            Assert.True(Play.Logged("请勿连续点击"));
-            Assert.Equal(2, PlayerPrefs.GetInt("CurrDayMaxAwardNum"));
-        }
-        finally { Play.Server.Config = config; }
+        using var play = new Play();
+        play.Tap(Menu + "play");
+        for (int i = 0; i < 8; i++) play.Tap(Envelope + "ContinuousClickHBBut");
+        int hb = Play.Data.HBMoney;
+        Assert.True(hb > 0);
+        for (int i = 0; i < 8; i++) play.Tap(Envelope + "ContinuousClickHBBut");
+        Assert.Equal(hb, Play.Data.HBMoney);
+        Assert.True(Play.Logged("请勿连续点击"));
+        Assert.Equal(2, PlayerPrefs.GetInt("CurrDayMaxAwardNum"));
     }
 
     [Fact]
@@ -143,24 +124,10 @@ public class UnstartedPartsTests
         Assert.DoesNotContain(bubble, play.Show());
     }
 
-    /// <summary>A phone that played before: the first-open wipe done and the given PlayerPrefs kept.</summary>
-    static Play Returning(Action prefs)
-    {
-        var play = new Play(start: false);
-        // Reading the game's statics in a run's first Play can make GameDataManager load the empty phone: drop it.
-        UnityEngine.Object.DestroyImmediate(GameDataManager.Get.gameObject);
-        PlayerPrefs.SetInt("IsOneOpen", 1);
-        prefs();
-        SceneManager.LoadScene(0);
-        Host.Frame();
-        play.Do("wait 6");
-        return play;
-    }
-
     [Fact]
     public void ANewDaySeenByTheTimeKeeperResetsTheDaysCounts()
     {
-        using var play = Returning(() =>
+        using var play = Play.Returning(() =>
         {
             PlayerPrefs.SetString("ListOnLineTime", DateTime.Now.AddDays(-1).ToString());
             PlayerPrefs.SetInt("LuckyDrow", 0);
@@ -181,7 +148,7 @@ public class UnstartedPartsTests
     [Fact]
     public void DownloadTaskSeesTheAppTheAdInstalledOnResumeAndPays()
     {
-        using var play = Returning(() => PlayerPrefs.SetString("GamePlayerDataModel",
+        using var play = Play.Returning(() => PlayerPrefs.SetString("GamePlayerDataModel",
             JsonUtility.ToJson(new GamePlayerDataModel { WithdrawNum = 2000 })));
         const string Task = "Canvas/UIRoot/Default/DownLoadTaskPanel(Clone)/";
         string screen = play.Tap(Home + "downloadtaskbut");
@@ -208,7 +175,7 @@ public class UnstartedPartsTests
     [Fact]
     public void GoWorkPanelSaysTheDaysShiftsAreUsedUp()
     {
-        using var play = Returning(() => PlayerPrefs.SetString("GoWorkModel", JsonUtility.ToJson(new GoWorkModel { goWorkNum = 0 })));
+        using var play = Play.Returning(() => PlayerPrefs.SetString("GoWorkModel", JsonUtility.ToJson(new GoWorkModel { goWorkNum = 0 })));
         play.Tap(Home + "gowordBut");
         string screen = play.Tap(Work + "goWork_but");
         Assert.Contains(Work + "DownTime_text \"今日打工次数以用完！\"", screen);
@@ -219,7 +186,7 @@ public class UnstartedPartsTests
     [Fact]
     public void TheSameDayResetsNothing()
     {
-        using var play = Returning(() =>
+        using var play = Play.Returning(() =>
         {
             PlayerPrefs.SetString("ListOnLineTime", DateTime.Now.ToString());
             PlayerPrefs.SetInt("LuckyDrow", 0);
@@ -232,7 +199,7 @@ public class UnstartedPartsTests
     [Fact]
     public void ADownloadTaskPastItsHalfHourIsDropped()
     {
-        using var play = Returning(() => PlayerPrefs.SetString("DownLoadTaskModel",
+        using var play = Play.Returning(() => PlayerPrefs.SetString("DownLoadTaskModel",
             JsonUtility.ToJson(new DownLoadTaskModel { AppNum = 0, dueDataTime = DateTime.Now.AddMinutes(-1).ToString() })));
         play.Do("pause");
         play.Do("resume");

@@ -25,20 +25,6 @@ public class WithdrawSignInTests
 
     static bool Shown(string path) => Host.FindPath(path) != null;
 
-    /// <summary>The same phone started again: its PlayerPrefs kept, the world new.</summary>
-    static Play Restart(Play old)
-    {
-        string dir = Environment.GetEnvironmentVariable("PLAYERPREFS_DIR");
-        old.Dispose();
-        var play = new Play(start: false);
-        Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", dir);
-        PlayerPrefs.Reload();
-        SceneManager.LoadScene(0);
-        Host.Frame();
-        play.Do("wait 6");
-        return play;
-    }
-
     /// <summary>AwardPanel of kind Common: the plain amount comes after 2 s; then the confirm panel is closed.</summary>
     static void TakePlain(Play play)
     {
@@ -127,7 +113,7 @@ public class WithdrawSignInTests
             clock.Now = clock.Now.AddDays(1);
             play.Do("wait 2");
             Assert.True(Shown(Home + "signBut/tanhao"));
-            play = Restart(play);
+            play = play.Restart();
             play.Tap(Home + "signBut");
             play.Tap(SignBut);
             play.Tap(Award + "getAward");

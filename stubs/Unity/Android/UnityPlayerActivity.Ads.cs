@@ -52,7 +52,12 @@ namespace com.unity3d.player
             return csjRewardVideoPosId != null;
         }
 
-        public void CsjShowRewardVideoAd(string gameObjectName, string callbackMethod)
+        public void CsjShowRewardVideoAd(string gameObjectName, string callbackMethod) => ShowRewardVideo(gameObjectName, callbackMethod, false);
+
+        /// <summary>The download task's video: the user installs the app it shows from its download button.</summary>
+        public void CsjShowDownloadRewardVideoAd(string gameObjectName, string callbackMethod) => ShowRewardVideo(gameObjectName, callbackMethod, true);
+
+        void ShowRewardVideo(string gameObjectName, string callbackMethod, bool installs)
         {
             string posId = csjRewardVideoPosId;
             if (posId == null)
@@ -62,8 +67,7 @@ namespace com.unity3d.player
             }
             csjRewardVideoPosId = null;
             Debug.Log("[Activity] CSJ reward video shown " + posId);
-            // The video is an app-download ad: the user installs the app it shows from its download button.
-            com.solrezo.install.GetAppTool.Installed.Add("csj.ad.app" + com.solrezo.install.GetAppTool.Installed.Count);
+            if (installs) com.solrezo.install.GetAppTool.Installed.Add("csj.ad.app" + com.solrezo.install.GetAppTool.Installed.Count);
             UnityPlayer.UnitySendMessage(gameObjectName, callbackMethod, posId);
         }
 

@@ -200,6 +200,12 @@ namespace UnityEngine
                     if (t == null) Debug.LogError("view " + path + ": no component type " + name);
                     else Blanks.AddBlank(types[i].Item1, t);
                 }
+            // Toggles whose parent has a ToggleGroup belong to it, as tabs are laid out in Unity.
+            foreach (var (go, _) in types)
+            {
+                var group = go.transform.parent?.gameObject.GetComponents<UI.ToggleGroup>().FirstOrDefault();
+                if (group != null) foreach (var toggle in go.GetComponents<UI.Toggle>()) toggle.group = group;
+            }
             return root;
         }
     }
