@@ -172,7 +172,7 @@ public class ContinuousClickHB : MonoBehaviour
     public bool IsCanShow
     {
         get { return isCanShow; }
-        set { isCanShow = value; SetActive(value); }
+        set { isCanShow = value; SetActive(value && UnityDoDesSingle<AdManager>.Get.adFeed); }
     }
     public void HideXshou()
     {

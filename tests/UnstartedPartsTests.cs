@@ -83,6 +83,13 @@ public class UnstartedPartsTests
 
         play.Tap(Menu + "task");
         Assert.DoesNotContain(Envelope, play.Show());
+
+        // The server's feed switch keeps it hidden on every tab.
+        Play.Server.Config["adFeed"] = 0;
+        using var again = play.Restart();
+        again.Tap(Menu + "task");
+        again.Tap(Menu + "play");
+        Assert.DoesNotContain(Envelope, again.Show());
     }
 
     [Fact]
