@@ -37,7 +37,7 @@ public class WithdrawSignInTests
     public void WithdrawLogsInAsksForVideosThenPaysAndRecordsIt()
     {
         using var play = new Play();
-        play.Tap(Home + "Withdrawbut");
+        Assert.DoesNotContain("payLose", play.Tap(Home + "Withdrawbut"));
         play.Tap(Withdraw + "shou/extract"); // a new user's guide puts extract under the finger
         play.Do("wait 2");
         Assert.True(Play.Logged("登入微信"));
@@ -56,6 +56,7 @@ public class WithdrawSignInTests
             play.Do("wait 1");
         }
         Assert.Contains("payLose/bg/currNum \"当前观看<color=red>2</color>次\"", play.Show());
+        Assert.DoesNotContain("payLose", play.Tap(Withdraw + "payLose/back"));
 
         screen = play.Tap(Withdraw + "extract");
         Assert.Contains("Canvas/Tooltip(Clone) \"提现成功\"", screen);

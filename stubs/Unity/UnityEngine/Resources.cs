@@ -181,7 +181,10 @@ namespace UnityEngine
                 if (raw.Trim().Length == 0 || raw.TrimStart().StartsWith("#")) continue;
                 int level = (raw.Length - raw.TrimStart(' ').Length) / 2;
                 string[] parts = raw.Trim().Split(new[] { ':' }, 2);
-                var go = new GameObject(parts[0].Trim(), true) { isBlank = true };
+                string name = parts[0].Trim();
+                bool inactive = name.EndsWith("(inactive)");
+                if (inactive) name = name.Substring(0, name.Length - "(inactive)".Length).Trim();
+                var go = new GameObject(name, true) { isBlank = true, activeSelfValue = !inactive };
                 if (level == 0) root = go;
                 else go.transform.SetParent(stack[level - 1].transform, false);
                 if (stack.Count > level) stack.RemoveRange(level, stack.Count - level);
