@@ -7,19 +7,12 @@ using UnityEngine;
 /// </summary>
 public class CsjAdManager : UnityDoDesSingle<CsjAdManager>
 {
-    private AndroidJavaObject activity;
-
     /// <summary>
     /// 获取U3d主activity
     /// </summary>
     public AndroidJavaObject GetActivity()
     {
-        if (activity == null)
-        {
-            AndroidJavaClass jcls = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            activity = jcls.GetStatic<AndroidJavaObject>("currentActivity");
-        }
-        return activity;
+        return Tool.GetActivity();
     }
 
     /// <summary>

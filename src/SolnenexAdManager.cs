@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class SolnenexAdManager : UnityDoDesSingle<SolnenexAdManager>
 {
-    private static AndroidJavaObject activity;
     private WNRewardVideoAd rewardVideoAd;
 
     /// <summary>
@@ -14,12 +13,7 @@ public class SolnenexAdManager : UnityDoDesSingle<SolnenexAdManager>
     /// </summary>
     public static AndroidJavaObject GetActivity()
     {
-        if (activity == null)
-        {
-            AndroidJavaClass jcls = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            activity = jcls.GetStatic<AndroidJavaObject>("currentActivity");
-        }
-        return activity;
+        return Tool.GetActivity();
     }
 
     /// <summary>
