@@ -99,7 +99,6 @@ namespace UnityEngine
         public T Get<T>(string fieldName) => (T)GetMember(fieldName, false, typeof(T));
         public T GetStatic<T>(string fieldName) => (T)GetMember(fieldName, true, typeof(T));
         public void Set<T>(string fieldName, T val) => SetMember(fieldName, false, val);
-        public void SetStatic<T>(string fieldName, T val) => SetMember(fieldName, true, val);
         public void Dispose() { }
     }
 
@@ -136,9 +135,6 @@ namespace UnityEngine.Android
 {
     public struct Permission
     {
-        public const string FineLocation = "android.permission.ACCESS_FINE_LOCATION";
-        public const string ExternalStorageRead = "android.permission.READ_EXTERNAL_STORAGE";
-        public const string ExternalStorageWrite = "android.permission.WRITE_EXTERNAL_STORAGE";
         public static bool HasUserAuthorizedPermission(string permission) => true;
         public static void RequestUserPermission(string permission) { }
     }

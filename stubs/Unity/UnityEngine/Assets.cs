@@ -15,7 +15,6 @@ namespace UnityEngine
         public byte[] data;
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         /// <summary>Keeps the bytes; a PNG's size is read from its header.</summary>
         public bool LoadImage(byte[] bytes)
         {
@@ -28,11 +27,7 @@ namespace UnityEngine
             }
             return bytes != null && bytes.Length > 0;
         }
-        public byte[] EncodeToPNG() => data;
-        public void Apply() { }
     }
-
-    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
 
     public sealed class Sprite : Object
     {
@@ -60,25 +55,18 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public float volume = 1f;
-        public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public class Animator : Behaviour
     {
         public float speed = 1f;
         public void Play(string stateName) { }
-        public void SetTrigger(string name) { }
         public void SetBool(string name, bool value) { }
-        public void SetInteger(string name, int value) { }
-        public void SetFloat(string name, float value) { }
     }
 
     public class ParticleSystem : Component
@@ -92,8 +80,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
-        public Material material;
     }
 
     public class SpriteRenderer : Renderer
@@ -105,21 +91,10 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public static Camera main => Object.FindObjectOfType<Camera>();
-        public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-        public Vector3 WorldToScreenPoint(Vector3 p) => p;
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode;
-        public Camera worldCamera;
-        public int sortingOrder;
-        public bool overrideSorting;
-    }
+    public class Canvas : Behaviour { }
 
     public class CanvasRenderer : Component { }
 
@@ -130,6 +105,5 @@ namespace UnityEngine
             localPoint = screenPoint - (Vector2)rect.position;
             return true;
         }
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => worldPoint;
     }
 }

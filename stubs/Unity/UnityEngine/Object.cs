@@ -134,9 +134,7 @@ namespace UnityEngine
                 return !destroyed;
             }
         }
-        public Scene scene => SceneManagement.SceneManager.GetActiveScene();
 
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -188,13 +186,6 @@ namespace UnityEngine
                     if (c is T t && !c.destroyed) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var c in t.gameObject.components)
-                    if (c is T r && !c.destroyed) return r;
-            return default;
-        }
 
         /// <summary>This object and its descendants, depth first; inactive ones only when asked.</summary>
         internal IEnumerable<GameObject> Subtree(bool includeInactive)
@@ -245,8 +236,6 @@ namespace UnityEngine
             return SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag) => SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
         internal void DestroyNow()
         {
@@ -278,7 +267,6 @@ namespace UnityEngine
         public Transform transform => go?.transform;
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go?.name; } set { go.name = value; } }
-        public bool CompareTag(string t) => go.tag == t;
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
@@ -288,7 +276,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 
@@ -320,7 +307,6 @@ namespace UnityEngine
                     Messages.Send(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -344,15 +330,10 @@ namespace UnityEngine
         }
         public void StopCoroutine(Coroutine routine) => Host.StopCoroutine(this, routine, null);
         public void StopCoroutine(IEnumerator routine) => Host.StopCoroutine(this, null, routine);
-        public void StopAllCoroutines() => Host.StopCoroutines(this);
 
         public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Host.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Host.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -398,7 +379,6 @@ namespace UnityEngine
             get { return Quaternion.Euler(localEulerAngles); }
             set { localEulerAngles = value.eulerAngles; }
         }
-        public Vector3 lossyScale => localScale;
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -436,15 +416,9 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.parentT) if (t == p) return true;
-            return false;
-        }
 
         /// <summary>Finds a child by name or by an "a/b/c" path (inactive children too). A blank object adds the missing part.</summary>
         public Transform Find(string path) => FindPath(path.Split('/'), 0, true);
-        public Transform FindChild(string path) => Find(path);
         internal Transform FindPath(string[] parts, int i, bool addBlanks)
         {
             if (i >= parts.Length) return this;
@@ -457,9 +431,6 @@ namespace UnityEngine
             return child.FindPath(parts, i + 1, addBlanks);
         }
 
-        public void Translate(Vector3 v) => localPosition += v;
-        public void Rotate(Vector3 e) => localEulerAngles += e;
-        public void Rotate(float x, float y, float z) => localEulerAngles += new Vector3(x, y, z);
         public Vector3 TransformPoint(Vector3 p) => position + p;
         public Vector3 InverseTransformPoint(Vector3 p) => p - position;
 
@@ -471,23 +442,9 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition;
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin, offsetMax;
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z); }
-            set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
-        }
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-        }
-        public enum Axis { Horizontal, Vertical }
     }
 
     public class ScriptableObject : Object

@@ -27,8 +27,6 @@ namespace UnityEngine
                 o = Blanks.Asset(type, path);
             return loaded[(path, type)] = o;
         }
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static void UnloadUnusedAssets() { }
         internal static void Reset() => loaded.Clear();
     }
 

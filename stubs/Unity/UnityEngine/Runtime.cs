@@ -26,58 +26,39 @@ namespace UnityEngine
         public static void Log(object message, Object context) => Write("", message);
         public static void LogWarning(object message) => Write("[warn] ", message);
         public static void LogError(object message) => Write("[error] ", message);
-        public static void LogException(Exception e) => Write("[error] ", e);
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
     }
 
     public static class Time
     {
         public static float deltaTime => 1f / 30f;
-        public static float unscaledDeltaTime => deltaTime;
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
         internal static void Reset()
         {
-            time = unscaledTime = realtimeSinceStartup = 0;
+            time = realtimeSinceStartup = 0;
             frameCount = 0;
-            timeScale = 1f;
         }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor, LinuxPlayer }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         public static string persistentDataPath => PlayerPrefs.Dir;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string dataPath => AppContext.BaseDirectory;
         public static string identifier => "com.example.findiff";
         public static string productName => "FindDifferences";
         public static string version => "1.0";
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Screen
     {
         public static int width => 1080;
         public static int height => 1920;
-        public static int sleepTimeout { get; set; }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
     }
 
     public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
@@ -100,15 +81,7 @@ namespace UnityEngine
     public static class Input
     {
         public static readonly LocationService location = new LocationService();
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool GetMouseButton(int button) => false;
-        public static Vector3 mousePosition => Vector3.zero;
-        public static int touchCount => 0;
-        public static bool GetKeyDown(KeyCode key) => false;
     }
-
-    public enum KeyCode { None, Escape, Space }
 
     /// <summary>Saved on every change, in one JSON file under Application.persistentDataPath.</summary>
     public static class PlayerPrefs
@@ -170,10 +143,8 @@ namespace UnityEngine
             Save();
         }
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key)
@@ -209,7 +180,6 @@ namespace UnityEngine
             Fill(JsonDocument.Parse(json).RootElement, o);
             return o;
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => Fill(JsonDocument.Parse(json).RootElement, objectToOverwrite);
 
         static IEnumerable<FieldInfo> Fields(Type t)
         {

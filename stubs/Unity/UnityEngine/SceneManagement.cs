@@ -10,25 +10,19 @@ namespace UnityEngine
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded => true;
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
         static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
         static readonly List<(Scene scene, AsyncOperation op)> pending = new List<(Scene, AsyncOperation)>();
-        static Scene active;
 
         /// <summary>The start registers each scene's builder, which creates its root objects.</summary>
         public static void Register(int buildIndex, string name, Action build) => scenes.Add((buildIndex, name, build));
-
-        public static Scene GetActiveScene() => active;
-        public static int sceneCountInBuildSettings => scenes.Count;
 
         public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex);
         public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName);
@@ -57,7 +51,6 @@ namespace UnityEngine.SceneManagement
                 pending.Remove(p);
                 foreach (var r in GameObject.roots.ToArray())
                     if (!r.gameObject.dontDestroy) Object.DestroyImmediate(r.gameObject);
-                active = p.scene;
                 Debug.Log("scene " + p.scene.name + " (" + p.scene.buildIndex + ")");
                 Messages.deferred = new List<MonoBehaviour>();
                 try { scenes.First(s => s.index == p.scene.buildIndex).build(); }
@@ -76,7 +69,6 @@ namespace UnityEngine.SceneManagement
         {
             scenes.Clear();
             pending.Clear();
-            active = default;
         }
     }
 }
