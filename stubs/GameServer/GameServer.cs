@@ -87,8 +87,6 @@ namespace GameServerStub
         };
         public int MaxVerifiesPerDay = 35;
         public int MaxWithdrawalsPerDay = 3;
-        /// <summary>When set, v8/qywx/pay refuses with this message.</summary>
-        public string PayRefusal;
 
         public List<User> Users = new List<User>();
         public List<Withdrawal> Withdrawals = new List<Withdrawal>();
@@ -101,8 +99,6 @@ namespace GameServerStub
         /// <summary>stat/newuser: device_id -> ad token; stat/incview: ad token -> views.</summary>
         public Dictionary<string, string> AdTokens = new Dictionary<string, string>();
         public Dictionary<string, int> AdViews = new Dictionary<string, int>();
-        /// <summary>Ad attribution callbacks received: path and body.</summary>
-        public List<string> Callbacks = new List<string>();
         public int ApkDownloads;
 
         HttpListener listener;
@@ -213,7 +209,6 @@ namespace GameServerStub
                     }
                     else if (host == "callback.example")
                     {
-                        Callbacks.Add(path + " " + body);
                         bytes = Text(new JsonObject { ["code"] = 0, ["msg"] = "ok" });
                     }
                     else if ((path.StartsWith("avatar/") || path.StartsWith("icon/")) && path.EndsWith(".png"))
@@ -270,7 +265,7 @@ namespace GameServerStub
         JsonObject Api(string path, Dictionary<string, string> args, string token, string baseUrl)
         {
             DateTime now = Clock();
-            User user = string.IsNullOrEmpty(token) ? null : Users.Find(u => u.Token == token);
+            User user = FindUser(token);
             switch (path)
             {
                 case "v2/wx/app/login":
@@ -369,7 +364,7 @@ namespace GameServerStub
                         int fee;
                         int.TryParse(Arg(args, "fee"), out fee);
                         string order = Arg(args, "pay_order_no");
-                        string refusal = PayRefusal;
+                        string refusal = null;
                         if (user == null)
                         {
                             refusal = "请先登录";
