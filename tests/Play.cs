@@ -19,6 +19,7 @@ public sealed class Play : IDisposable
 {
     public static readonly GameServer Server = StartServer();
     static readonly Dictionary<string, object> serverConfig = new Dictionary<string, object>(Server.Config);
+    static readonly int serverMaxVerifies = Server.MaxVerifiesPerDay;
     static Dictionary<FieldInfo, object> statics;
 
     static GameServer StartServer()
@@ -137,7 +138,7 @@ public sealed class Play : IDisposable
     {
         Server.Clock = () => DateTime.Now;
         Server.Config = new Dictionary<string, object>(serverConfig);
-        Server.MaxVerifiesPerDay = 35;
+        Server.MaxVerifiesPerDay = serverMaxVerifies;
         AssertNoErrors();
     }
 }
