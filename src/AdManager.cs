@@ -705,7 +705,7 @@ public class AdManager : UnityDoDesSingle<AdManager>
     {
         if (IsCsjDownLoadTaskCanShow || IsSolnenexDownLoadTaskCanShow || IsOneWayDownLoadTaskCanShow)
         {
-            if (downLoadTaskSwitchList[DownLoadTaskRewardInedx])
+            if (downLoadTaskSwitchList[DownLoadTaskRewardInedx]())
             {
                 UnityDoDesSingle<DownLoadTaskTool>.Get.StartTaskPlatform = DownLoadTaskRewardInedx;
                 DownLoadTaskList[DownLoadTaskRewardInedx].Invoke();
@@ -733,12 +733,12 @@ public class AdManager : UnityDoDesSingle<AdManager>
     }
     int DownLoadTaskRewardInedx;
     List<System.Action> DownLoadTaskList;
-    List<bool> downLoadTaskSwitchList;
+    List<Func<bool>> downLoadTaskSwitchList;
     bool isInit, b;
     private void InitDownLoadTaskConfig()
     {
         DownLoadTaskList = new List<Action>() { CsjAdManager.Get.DirectShowRewardVideoAd, SolnenexAdManager.Get.DirectShowRewardVideoAd, OneWaySDK.DirectShowRewardVideoAd };
-        downLoadTaskSwitchList = new List<bool> { IsCsjDownLoadTaskCanShow, IsSolnenexDownLoadTaskCanShow, IsOneWayDownLoadTaskCanShow };
+        downLoadTaskSwitchList = new List<Func<bool>> { () => IsCsjDownLoadTaskCanShow, () => IsSolnenexDownLoadTaskCanShow, () => IsOneWayDownLoadTaskCanShow };
     }
 
     private struct adrand

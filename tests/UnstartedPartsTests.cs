@@ -180,6 +180,19 @@ public class UnstartedPartsTests
     }
 
     [Fact]
+    public void DownloadTaskSkipsAPlatformTheServerSwitchedOff()
+    {
+        Play.Server.Config["downTask"] = "0-1-0";
+        using var play = Play.Returning(() => PlayerPrefs.SetString("GamePlayerDataModel",
+            JsonUtility.ToJson(new GamePlayerDataModel { WithdrawNum = 2000 })));
+        play.Tap(Home + "downloadtaskbut");
+        play.Tap("Canvas/UIRoot/Default/DownLoadTaskPanel(Clone)/start");
+        play.Do("wait 1");
+        Assert.True(Play.Logged("展示下载任务广告--1"));
+        Assert.False(Play.Logged("展示下载任务广告--0"));
+    }
+
+    [Fact]
     public void GoWorkPanelSaysTheDaysShiftsAreUsedUp()
     {
         using var play = Play.Returning(() => PlayerPrefs.SetString("GoWorkModel", JsonUtility.ToJson(new GoWorkModel { goWorkNum = 0 })));
