@@ -98,6 +98,7 @@ public class vidoeScenes
         {
             AndroidJavaObject sdk = new AndroidJavaObject("com.sntech.x2.SNMediation");
             mPlacementId_rewardvideo_all = sdk.CallStatic<string>("getRewardVideoPlacementId");
+            sdk.Dispose();
             Debug.Log("SNMediation获取到的激励id" + mPlacementId_rewardvideo_all);
         }
 
@@ -118,7 +119,7 @@ public class vidoeScenes
         // open.
         kaiTime = DateTime.Now;
         System.Collections.Generic.Dictionary<string, string> dic = new System.Collections.Generic.Dictionary<string, string>{{"Scenario", showingScenario}};
-        AnyThinkAds.Api.ATRewardedVideo.Instance.showAd(mPlacementId_rewardvideo_all);
+        AnyThinkAds.Api.ATRewardedVideo.Instance.showAd(mPlacementId_rewardvideo_all, dic);
     }
 
 
@@ -148,7 +149,7 @@ public class vidoeScenes
 
         // adInfo holds escaped JSON, so the backslashes are removed before it is parsed again.
         obj = LitJson.JsonMapper.ToObject(obj["adInfo"].ToString().Replace("\\", ""));
-        cpm = double.Parse(obj["adsource_price"].ToString());
+        cpm = double.Parse(obj["adsource_price"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
         Debug.Log("Ecpm---adsource_id--------" + cpm.ToString());
         return cpm;
     }

@@ -682,11 +682,11 @@ public class AdManager : UnityDoDesSingle<AdManager>
     {
         if (activeTime == -1)
         {
-            activeTime = DateTime.Now.Year * 365 + DateTime.Now.DayOfYear;
+            activeTime = (int)(DateTime.Now.Date.Ticks / TimeSpan.TicksPerDay);
         }
         else
         {
-            if (DateTime.Now.Year * 365 + DateTime.Now.DayOfYear - activeTime==1)
+            if ((int)(DateTime.Now.Date.Ticks / TimeSpan.TicksPerDay) - activeTime==1)
             {
                 StartCoroutine(Tool.DelayedAction(() =>
                 {

@@ -101,7 +101,10 @@ public sealed class InteractionListener : UnityEngine.AndroidJavaProxy
     public void onRewardVerify(bool rewardVerify, int rewardAmount, string rewardName)
     {
         UnityDoDesSingle<AdManager>.Get.isBeReawrd = false;
-        UnityDoDesSingle<AdManager>.Get.GetReward(1);
+        if (rewardVerify)
+        {
+            UnityDoDesSingle<AdManager>.Get.GetReward(1);
+        }
         UnityDoDesSingle<AdManager>.Get.isBeReawrd = false;
         UnityDoDesSingle<AdManager>.Get.Close();
         UnityDoDesSingle<SolnenexAdManager>.Get.LoadRewardVideoAd(false);

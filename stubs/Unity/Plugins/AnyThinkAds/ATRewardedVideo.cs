@@ -75,7 +75,7 @@ namespace AnyThinkAds.Api
             return Json.Serialize(status);
         }
 
-        public void showAd(string placementId)
+        public void showAd(string placementId, Dictionary<string, string> showCustomExtra)
         {
             // The listener is kept, because the close callback may install a new one.
             ATRewardedVideoListener shown = listener;
@@ -90,7 +90,7 @@ namespace AnyThinkAds.Api
                 return;
             }
             readyAds.Remove(placementId);
-            Debug.Log("[TopOn] rewarded video shown: " + placementId);
+            Debug.Log("[TopOn] rewarded video shown: " + placementId + " " + Json.Serialize(showCustomExtra));
             if (shown == null)
             {
                 return;
