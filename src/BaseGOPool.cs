@@ -55,7 +55,7 @@ public class BaseGOPool
             go.SetActive(false);
         }
         go.transform.SetParent(parant ?? m_trans,true);
-        go.transform.localPosition = Vector3.zero;
+        go.transform.localPosition = posint;
         go.transform.localRotation = Quaternion.identity;
         go.transform.localScale = Vector3.one;
         m_queue_true.Add(go);
