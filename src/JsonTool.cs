@@ -5,9 +5,9 @@ public class JsonTool
     public static void Save<T>(T jsonclass, string path=null)
     {
         var jsonstr = JsonUtility.ToJson(jsonclass);
-        // The record is stored under the type's name, which is the key Read uses when no name is
-        // given.
-        PlayerPrefs.SetString(typeof(T).Name, jsonstr);
+        // The record is stored under the given path, or else under the type's name, which is the key
+        // Read uses when no name is given.
+        PlayerPrefs.SetString(path ?? typeof(T).Name, jsonstr);
     }
 
     public static T Read<T>(string FileName=null) where T:new()
