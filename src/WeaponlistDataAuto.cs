@@ -24,8 +24,8 @@ public class WeaponlistDataAuto : IReader
 						case "weapon": this.weapon = value; break;
 						case "gun": this.gun = int.Parse(value); break;
 						case "gold": this.gold = int.Parse(value); break;
-						case "goldatt": this.goldatt = float.Parse(value); break;
-						case "expatt": this.expatt = float.Parse(value); break;
+						case "goldatt": this.goldatt = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); break;
+						case "expatt": this.expatt = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); break;
 						case "lifeatt": this.lifeatt = int.Parse(value); break;
 						case "attdescript": this.attdescript = value; break;
 						case "aim": this.aim = value; break;
