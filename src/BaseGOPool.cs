@@ -99,6 +99,9 @@ public class BaseGOPool
 
     public virtual void Destroy()
     {
+        foreach (GameObject item in m_queue_false) Object.Destroy(item);
+        foreach (GameObject item in m_queue_true) Object.Destroy(item);
+        m_queue_true.Clear();
         m_queue_false.Clear();
     }
 

@@ -100,6 +100,6 @@ public class GOPoolManager : UnityDoDesSingle<GOPoolManager>
     public void OnDestroy()
     {
         m_poolDic.Clear();
-        Destroy(m_parentTrans);
+        Destroy(m_parentTrans.gameObject);
     }
 }

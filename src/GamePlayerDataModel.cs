@@ -117,7 +117,7 @@ public class GamePlayerDataModel
 	public void AddLevelGrade(int i = 1)
 	{
 		LevelGrade += i;
-		GetCurrRole().levelGrade++;
+		GetCurrRole().levelGrade += i;
 	}
 
 	public GamePlayerDataModel()

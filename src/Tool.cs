@@ -63,6 +63,7 @@ public static class Tool
         {
             var strs = item.Split(',');
             Debug.Log(strs.Length);
+            if (strs.Length < 2) continue;
             sb.AppendLine(string.Format("[Remark(\"{0}\")]\n/// <summary>{1}\n///</summary>\n{2}, ", strs[1], strs[1], strs[0]));
         }
         Debug.Log(sb);
