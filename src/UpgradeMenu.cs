@@ -10,6 +10,7 @@ public class UpgradeMenu : MonoBehaviour
 
     public void Bind()
     {
+        Toggle2.onValueChanged.RemoveAllListeners();
         Toggle2.onValueChanged.AddListener(b =>
         {
             if (b && UnityDoDesSingle<GuideManager>.Get.IBeStart)
@@ -22,16 +23,19 @@ public class UpgradeMenu : MonoBehaviour
         UnityDoDesSingle<GameDataManager>.Get.EquipWeaponViewAction = null;
         UnityDoDesSingle<GameDataManager>.Get.AddLevelSpeedViewAction = null;
         UnityDoDesSingle<GameDataManager>.Get.AddLevelOffLineEarningsViewAction = null;
-        ZhuankuaiPlane.up_button.onClick.RemoveAllListeners();
-        SpeedPlane.up_button.onClick.RemoveAllListeners();
-        LXSYPlane.up_button.onClick.RemoveAllListeners();
-        ZhuankuaiPlane.Upgrad = UnityDoDesSingle<GameDataManager>.Get.UpWeapon;
+        UnityDoDesSingle<GameDataManager>.Get.AddWeaponRefreshState = null;
+        UnityDoDesSingle<GameDataManager>.Get.AddLevelSpeedRefreshState = null;
+        UnityDoDesSingle<GameDataManager>.Get.AddLevelOffLineEarningsRefreshState = null;
+        ZhuankuaiPlane.Upgrad -= UnityDoDesSingle<GameDataManager>.Get.UpWeapon;
+        ZhuankuaiPlane.Upgrad += UnityDoDesSingle<GameDataManager>.Get.UpWeapon;
         UnityDoDesSingle<GameDataManager>.Get.EquipWeaponViewAction += ZhuankuaiPlane.UpdateView;
         UnityDoDesSingle<GameDataManager>.Get.AddWeaponRefreshState += ZhuankuaiPlane.RefreshState;
-        SpeedPlane.Upgrad = UnityDoDesSingle<GameDataManager>.Get.UpSpeed;
+        SpeedPlane.Upgrad -= UnityDoDesSingle<GameDataManager>.Get.UpSpeed;
+        SpeedPlane.Upgrad += UnityDoDesSingle<GameDataManager>.Get.UpSpeed;
         UnityDoDesSingle<GameDataManager>.Get.AddLevelSpeedViewAction += SpeedPlane.UpdateView;
         UnityDoDesSingle<GameDataManager>.Get.AddLevelSpeedRefreshState += SpeedPlane.RefreshState;
-        LXSYPlane.Upgrad = UnityDoDesSingle<GameDataManager>.Get.UpOffline;
+        LXSYPlane.Upgrad -= UnityDoDesSingle<GameDataManager>.Get.UpOffline;
+        LXSYPlane.Upgrad += UnityDoDesSingle<GameDataManager>.Get.UpOffline;
         UnityDoDesSingle<GameDataManager>.Get.AddLevelOffLineEarningsViewAction += LXSYPlane.UpdateView;
         UnityDoDesSingle<GameDataManager>.Get.AddLevelOffLineEarningsRefreshState += LXSYPlane.RefreshState;
         UnityDoDesSingle<GameDataManager>.Get.RefreshAddLevelOffLineEarnings();
