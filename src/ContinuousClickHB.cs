@@ -24,6 +24,7 @@ public class ContinuousClickHB : MonoBehaviour
     public static ContinuousClickHB ins;
     Coroutine guan;
     Coroutine kai;
+    Coroutine shou;
     public bool IsStop;
     int currKaiTime;
     int currGuanTime;
@@ -167,7 +168,7 @@ public class ContinuousClickHB : MonoBehaviour
             xShou.SetActive(false);
             return;
         }
-        StartCoroutine(ShouUpdate());
+        shou = StartCoroutine(ShouUpdate());
     }
     public bool IsCanShow
     {
@@ -231,7 +232,7 @@ public class ContinuousClickHB : MonoBehaviour
         Debug.Log("今日已领取次数" + CurrDayMaxAwardNum.ToString());
         if (CurrDayMaxAwardNum > ContinuousClickHBConfig.EveryDayMaxAwardNum)
         {
-            StopCoroutine(ShouUpdate());
+            if (shou != null) StopCoroutine(shou);
             xShou.SetActive(false);
         }
         _effects.Play();
@@ -275,10 +276,10 @@ public class ContinuousClickHB : MonoBehaviour
         List<int> probabilities;
         if (AwardNumEventProbabilityAwardConfig.TryGetValue(awardIndex, out probabilities))
         {
-            int remaining = 101;
+            int remaining = 100;
             for (int i = 0; i < probabilities.Count; i++)
             {
-                if (UnityEngine.Random.Range(0, remaining) <= probabilities[i])
+                if (UnityEngine.Random.Range(0, remaining) < probabilities[i])
                 {
                     action = AwardRandEventList[i];
                     return i;
