@@ -80,6 +80,7 @@ public class GoWorkPanle : BaseUI
                                     }
                                 }
                             }
+                            baiduwww.Dispose();
                         }
                         else
                         {
@@ -91,6 +92,7 @@ public class GoWorkPanle : BaseUI
                             {
                             }
                         }
+                        www.Dispose();
                         subtime = System.Convert.ToDateTime(GoWorkModel.Accomplish).Subtract(currtime);
                         if (subtime.TotalSeconds <= 0)
                         {
@@ -205,6 +207,7 @@ public class GoWorkPanle : BaseUI
             }
             StartCoroutine(UnityDoDesSingle<OffLineTimer>.Get.GetCurrtime((d) =>
             {
+                if (GoWorkModel.isWork) return;
                 var currtime = d;
                 GoWorkModel.Accomplish = currtime.AddSeconds(WorkTime).ToString();
                 // 去打工 
@@ -241,7 +244,7 @@ public class GoWorkPanle : BaseUI
     }
     string TimeConversion(float num)
     {
-        str = string.Format("{0}:{1}", (int)(num / 60), (num % 60).ToString("00"));
+        str = string.Format("{0}:{1}", (int)(num / 60), ((int)num % 60).ToString("00"));
         return str;
     }
     void Save()

@@ -9,7 +9,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, System.IDisposable
     {
         readonly string url;
         readonly Task<WebAnswer> task;
@@ -47,6 +47,14 @@ namespace UnityEngine
         public override bool keepWaiting
         {
             get { return !done; }
+        }
+
+        /// <summary>Releases the answer; a request still in flight is dropped when it ends.</summary>
+        public void Dispose()
+        {
+            done = true;
+            data = new byte[0];
+            headers.Clear();
         }
 
         void Finish()
