@@ -205,7 +205,7 @@ public class RandArticlePower : MonoBehaviour
     /// </summary>
     private float Judge(float price, out int power)
     {
-        // Blue is tested with the raw value, while the other bands use the rounded value.
+        // Every band is tested with the raw value; power is the rounded value shown.
         power = Mathf.RoundToInt(price);
         if (blueScope.Contain(price))
         {
@@ -224,7 +224,7 @@ public class RandArticlePower : MonoBehaviour
                 var fontScope = new ArticleScope(everyScope * ((i) - 1), everyScope * ((i)));
                 var behindScope = new ArticleScope(everyScope * ((5) + ((5) - (i) + 1)), everyScope * ((5) + ((5) - (i) + 2)));
 
-                if (fontScope.Contain(power) || behindScope.Contain(power))
+                if (fontScope.Contain(price) || behindScope.Contain(price))
                 {
                     if(5==i) return 1.1f;
                     if(4 == i) return 1f;
@@ -234,7 +234,7 @@ public class RandArticlePower : MonoBehaviour
                 }
             }        
         }
-        // A value matching no band, such as exactly 0, scores 0.
+        // A value matching no band scores 0.
         return 0;
     }
     /// <summary>
