@@ -46,10 +46,15 @@ public class RecordPanel : BaseUI
                 else
                 {
                     var obj = queryList[i];
+                    obj.SetActive(true);
                     obj.transform.Find("jine").GetComponent<Text>().text = (l[i].fee * 0.01).ToString();
                     obj.transform.Find("driqi").GetComponent<Text>().text = "到账日期：" + l[i].time_fmt;
                     obj.transform.Find("sriqi").GetComponent<Text>().text = "申请日期：" + l[i].time_fmt;
                 }
+            }
+            for (int i = l.Count; i < queryList.Count; i++)
+            {
+                queryList[i].SetActive(false);
             }
         });
 
