@@ -39,7 +39,7 @@ public class BubbleManager : MonoBehaviour
   
     public async void Generate()
     { 
-        if(DayGetNum> UnityDoDesSingle<GameDataManager>.Get.BubbleEveryDayMaxNum)
+        if(DayGetNum>= UnityDoDesSingle<GameDataManager>.Get.BubbleEveryDayMaxNum)
         {
             return;
         }
