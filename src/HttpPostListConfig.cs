@@ -3,7 +3,7 @@ using UnityEngine.Networking;
 
 public class HttpPostListConfig
 {
-    const string UrlTop = "http://api.example:15003/";
+    const string UrlTop = "https://api.example:15003/";
 
     ///获取游戏数据
     public static HttpControl GetGameData { get { return new HttpControl(UrlTop + "v2/game/data/get", getjson.ToJson(), UnityDoDesSingle<GameDataManager>.Get.GameDataModel.Token); } }
@@ -17,7 +17,7 @@ public class HttpPostListConfig
     };
 
     //请求微信头像
-    public static HttpControl WXIcon = new HttpControl(UnityDoDesSingle<GameDataManager>.Get.GameDataModel.WxIconUrl);
+    public static HttpControl WXIcon { get { return new HttpControl(UnityDoDesSingle<GameDataManager>.Get.GameDataModel.WxIconUrl); } }
 
     ///向微信后台请求登录，获取基础数据
     public static HttpControl WXLoin { get { return new HttpControl(UrlTop + "v2/wx/app/login","", UnityDoDesSingle<GameDataManager>.Get.GameDataModel.Token); } }

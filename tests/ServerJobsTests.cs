@@ -22,6 +22,7 @@ public class ServerJobsTests
         Assert.False(Play.Logged("code wx-"));
 
         play.LogIn();
+        Assert.True(Play.Logged("请求地址：https://api.example:15003/v2/wx/app/login"));
         User me = Me;
         Assert.NotNull(me);
         Assert.Equal(me.Nickname, Play.Data.WxName);
