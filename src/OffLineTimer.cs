@@ -60,7 +60,8 @@ public class OffLineTimer : UnityDoDesSingle<OffLineTimer> {
                 action?.Invoke(time.TotalMinutes);
             }));
         }
-        action?.Invoke(0);
+        else
+            action?.Invoke(0);
     }
     [Serializable]
     public struct WebTime
@@ -85,6 +86,7 @@ public class OffLineTimer : UnityDoDesSingle<OffLineTimer> {
             return Convert.ToDateTime(webtime.sysTime2);//转换为标准时间
         }
         var www2 = new WWW("https://www.baidu.com"); 
+        while (!www2.isDone) { }
         if (www2.isDone && string.IsNullOrEmpty(www2.error))
         {
             Dictionary<string, string> headers = www2.responseHeaders;
@@ -134,6 +136,7 @@ public class OffLineTimer : UnityDoDesSingle<OffLineTimer> {
 
         var www2 = new UnityWebRequest("https://www.baidu.com");
         www2.timeout = 2;
+        yield return www2.SendWebRequest();
         if (www2.isDone && string.IsNullOrEmpty(www2.error))
         {
             Dictionary<string, string> headers = www2.GetResponseHeaders();

@@ -180,6 +180,7 @@ public class ServerJobsTests
         clock = T0.AddMinutes(90);
         play = play.Restart();
         Assert.True(Play.Logged("[warn] 90"));
+        Assert.DoesNotContain("[warn] 0", Play.Lines());
         Assert.Contains(clock.ToString(), PlayerPrefs.GetString("OffTimer"));
         play.Dispose();
     }
