@@ -57,6 +57,10 @@ public class DownLoadTool:UnityDoDesSingle< DownLoadTool>
         }
         yield return uwr;
         Debug.Log(uwr.bytes.Length);
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            yield break;
+        }
         if (url.Substring(0, 4) == "http")
         {
             Debug.Log(GetSavePath(url + _suffix, ""));

@@ -93,19 +93,28 @@ public class ServerJobsTests
     public void UpdateDownloadsTheApkAndAsksThePhoneToInstallIt()
     {
         Play.Server.NeedVersions = "99_100";
-        using var play = new Play();
+        Play.Server.Config["zcwzqDownLoadUrl"] = "http://api.example:15003/apk/update.zip";
+        var play = new Play();
         const string panel = "Canvas/UIRoot/Default/UpdatePanel(Clone)/";
+        play.Tap(panel + "jindu");
+        play.Do("wait 1");
+        string apk = Path.Combine(Application.persistentDataPath, "DownLoadApk", "update99_100.apk");
+        Assert.False(File.Exists(apk));
+        Assert.DoesNotContain("update99_100.apk", com.solrezo.install.GetAppTool.Installed);
+
+        Play.Server.Config["zcwzqDownLoadUrl"] = "";
+        play = play.Restart();
         Assert.Contains(panel + "version \"V100\"", play.Show());
         int downloads = Play.Server.ApkDownloads;
 
         play.Tap(panel + "jindu");
         play.Do("wait 1");
-        string apk = Path.Combine(Application.persistentDataPath, "DownLoadApk", "update99_100.apk");
         Assert.True(File.Exists(apk));
         Assert.StartsWith("PK", File.ReadAllText(apk));
         Assert.Equal(downloads + 1, Play.Server.ApkDownloads);
         Assert.Contains("update99_100.apk", com.solrezo.install.GetAppTool.Installed);
         Assert.True(Play.Logged("[phone] installed " + apk));
+        play.Dispose();
     }
 
     [Fact]
