@@ -1,6 +1,7 @@
 // Jobs that talk to the server stand-in: WeChat login, server sync, app update, withdrawal records, web time.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using GameServerStub;
 using UnityEngine;
@@ -159,6 +160,18 @@ public class ServerJobsTests
         Assert.InRange(online, 9, 11);
         DateTime now = Convert.ToDateTime(WEBTimeManagerScript.CurrentTime);
         Assert.InRange((T0.AddSeconds(Time.time) - now).TotalSeconds, 0, 2);
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        try
+        {
+            play.Do("wait 3");
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.InRange(WEBTimeManagerScript.CurrentOnLineTime - before, 12, 14);
     }
 
     [Fact]
