@@ -107,7 +107,7 @@ public class HttpControl
         webRequest.downloadHandler = texture;
         UnityWebRequestAsyncOperation yielder = webRequest.SendWebRequest();
         yield return yielder;
-        if (yielder.webRequest.isDone)
+        if (yielder.webRequest.isDone && yielder.webRequest.error == null)
         {
             //封装好Texture
             // 调用回调函数返回

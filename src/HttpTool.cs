@@ -225,7 +225,7 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
             //看视频次数
             JsonData advJd = _jsonData1["data"];
             UnityDoDesSingle<GameDataManager>.Get.GameDataModel.csjCbk = int.Parse(advJd["video_times_csj_cb"].ToString());
-            UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AdSunNum = int.Parse(advJd["video_times_csj"].ToString()) + int.Parse(advJd["video_times_solnenex"].ToString()) + int.Parse(advJd["video_times_ylh"].ToString()) + int.Parse(advJd["video_times_ks"].ToString()) + int.Parse(advJd["video_times_oneway"].ToString()) + int.Parse(advJd["video_times_klevin"].ToString());
+            UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AdSunNum = int.Parse(advJd["video_times_csj"].ToString()) + int.Parse(advJd["video_times_solnenex"].ToString()) + int.Parse(advJd["video_times_ylh"].ToString()) + int.Parse(advJd["video_times_ks"].ToString()) + int.Parse(advJd["video_times_sig"].ToString()) + int.Parse(advJd["video_times_oneway"].ToString()) + int.Parse(advJd["video_times_klevin"].ToString());
             Debug.Log("PostVerify:总共观看广告次数" + UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AdSunNum);
 
             if (_jsonData1["data"]["game_data"]["Diamond"] + "" != "0")
