@@ -169,7 +169,7 @@ public class WEBTimeManagerScript : MonoBehaviour
     /// <param name="_value"></param>
     public void RecordTime(string _value)
     {
-        CurrentTime = GMT2Local(_value).ToString("yyyy/M/d HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+        CurrentTime = GMT2Local(_value).ToString(System.Globalization.CultureInfo.InvariantCulture);
         if (count == 0)
         {
             startTimer_BeiJing = CurrentTime;
