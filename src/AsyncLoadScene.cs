@@ -66,6 +66,7 @@ public class AsyncLoadScene : MonoBehaviour
         // 安装判断。
         AndroidJavaClass up = new AndroidJavaClass("com.solrezo.install.Tool");
         GameManager.IsHaveJudgeInstall = !up.CallStatic<bool>("lacksPermission", UnityDoDesSingle<CsjAdManager>.Get.GetActivity());
+        up.Dispose();
 
     }
 

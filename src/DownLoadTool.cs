@@ -59,6 +59,7 @@ public class DownLoadTool:UnityDoDesSingle< DownLoadTool>
         Debug.Log(uwr.bytes.Length);
         if (!string.IsNullOrEmpty(uwr.error))
         {
+            uwr.Dispose();
             yield break;
         }
         if (url.Substring(0, 4) == "http")
@@ -66,6 +67,7 @@ public class DownLoadTool:UnityDoDesSingle< DownLoadTool>
             Debug.Log(GetSavePath(url + _suffix, ""));
             SaveAssets(GetSavePath(url + _suffix, _suffix), uwr.bytes);
         }
+        uwr.Dispose();
         callback?.Invoke(GetSavePath(url + _suffix, _suffix));
 
     }

@@ -92,6 +92,7 @@ public class HttpControl
         {
             Debug.Log("error receiving.");
         }
+        webRequest.Dispose();
     }
 
     public IEnumerator GetIcon(Action<Texture> action = null)
@@ -121,6 +122,7 @@ public class HttpControl
         {
             Debug.Log("error receiving.");
         }
+        webRequest.Dispose();
     }
 
 

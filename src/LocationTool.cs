@@ -70,6 +70,7 @@ public class LocationTool : UnityDoDesSingle<LocationTool>
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.solrezo.install.GetAppTool");
         string PordovinceName = jc.CallStatic<string>("initGecooder", Tool.GetActivity());
+        jc.Dispose();
         Debug.Log("获取到的城市名字：" + PordovinceName); 
         // Same rule as the geocode reply: open unless the native call returns a name matching the
         // ignore list.
@@ -108,5 +109,6 @@ public class LocationTool : UnityDoDesSingle<LocationTool>
         Debug.Log("N:" + Input.location.lastData.latitude + " E:" + Input.location.lastData.longitude);
         // Longitude first, then latitude, to match the (E, N) parameters of GetRestProvince.
         action?.Invoke(Input.location.lastData.longitude.ToString(), Input.location.lastData.latitude.ToString()); 
+        Input.location.Stop();
     } 
 }

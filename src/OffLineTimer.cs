@@ -151,6 +151,7 @@ public class OffLineTimer : UnityDoDesSingle<OffLineTimer> {
             {
                 Debug.Log("DATE is null");
                 currtime = DateTime.Now;
+                www2.Dispose();
                 action?.Invoke(currtime);
                 yield break;
             }
@@ -160,6 +161,7 @@ public class OffLineTimer : UnityDoDesSingle<OffLineTimer> {
         }
 
 
+        www2.Dispose();
         // Carries the Date-header time if that branch succeeded, otherwise the device time.
         action?.Invoke(currtime);
     }

@@ -120,11 +120,13 @@ public class WEBTimeManagerScript : MonoBehaviour
             if (value == null)
             {
                 Debug.Log("DATE is null");
+                www.Dispose();
                 yield break;
             }
             RecordTime(value);
          
         }
+        www.Dispose();
     }
 
     /// <summary>

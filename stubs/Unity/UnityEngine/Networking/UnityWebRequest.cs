@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : System.IDisposable
     {
         readonly string url;
         readonly string method;
@@ -38,6 +38,13 @@ namespace UnityEngine.Networking
         public Dictionary<string, string> GetResponseHeaders()
         {
             return responseHeaders;
+        }
+
+        /// <summary>Lets go of the handlers and their data, as the engine frees them.</summary>
+        public void Dispose()
+        {
+            uploadHandler = null;
+            downloadHandler = null;
         }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
