@@ -44,12 +44,6 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(data); } }
         public Dictionary<string, string> responseHeaders { get { return headers; } }
 
-        /// <summary>Lets go of the downloaded data, as the engine frees it.</summary>
-        public void Dispose()
-        {
-            data = new byte[0];
-        }
-
         public override bool keepWaiting
         {
             get { return !done; }
