@@ -12,7 +12,7 @@ public class MusicshootlevelDataAuto : IReader
 				switch(name)
 				{
 						case "id": this.id = int.Parse(value); break;
-						case "exp": this.exp = float.Parse(value); break;
+						case "exp": this.exp = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); break;
 				}
 			}
 		}

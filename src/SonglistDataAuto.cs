@@ -52,9 +52,9 @@ public class SonglistDataAuto : IReader
 						case "time3": this.time3 = value; break;
 						case "posX3": this.posX3 = value; break;
 						case "keep3": this.keep3 = value; break;
-						case "speed1": this.speed1 = float.Parse(value); break;
-						case "speed2": this.speed2 = float.Parse(value); break;
-						case "speed3": this.speed3 = float.Parse(value); break;
+						case "speed1": this.speed1 = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); break;
+						case "speed2": this.speed2 = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); break;
+						case "speed3": this.speed3 = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture); break;
 				}
 			}
 		}
