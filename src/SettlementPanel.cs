@@ -126,6 +126,7 @@ public class SettlementPanel : BaseUI
             {
                 GameManager.Ins.GoMain();
             });
+            next2.onClick.AddListener(() => { GameManager.Ins.GoMain(); });
             return;
         }
         if (mdata.hbMoney != 0 && UnityDoDesSingle<GameDataManager>.Get.IsOpenHB)
@@ -180,8 +181,8 @@ public class SettlementPanel : BaseUI
                     }                 
                 }, UILevel.Default);
             });
-            putonglingqu.onClick = next.onClick;
-            next2.onClick = next.onClick;
+            putonglingqu.onClick.AddListener(next.onClick.Invoke);
+            next2.onClick.AddListener(next.onClick.Invoke);
             Debug.Log(mdata.hbMoney);
             rewardNum_text.text = mdata.hbMoney.ToString(); 
             rewardNum_text.transform.localPosition = point;
@@ -247,6 +248,7 @@ public class SettlementPanel : BaseUI
                 }
                 UnityDoDesSingle<GameDataManager>.Get.AddGlod(mdata.rewarnum);
             });
+            putonglingqu.onClick.AddListener(next.onClick.Invoke);
             awardImage.SetNativeSize();
             rewardNum_text.text = mdata.rewarnum.ToString();
         }

@@ -134,6 +134,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void AWinWithoutHbAfterOneWithHbOpensTheNextSettlementOncePerTap()
+    {
+        using var play = Start();
+        Play.Data.LevelGrade = 2;
+        Win(play);
+        play.Tap(Settle + "putonglingqu");
+        play.Tap(Award + "getAward");
+        GameManager.coinFactor = 0; // the server's factor makes this win's HB amount 0
+        Win(play);
+        Assert.Contains(Settle + "rewardNum_text \"0\"", play.Show());
+        GameManager.coinFactor = 1;
+        int opened = Play.Lines().Count(l => l.Contains("几倍"));
+        play.Tap(Settle + "putonglingqu");
+        Assert.Equal(opened + 1, Play.Lines().Count(l => l.Contains("几倍")));
+    }
+
+    [Fact]
     public void FifthLevelClaimOpensTheRedEnvelopeWhichPaysAnOldLevelThroughAVideo()
     {
         using var play = Start();
