@@ -20,7 +20,7 @@ public class Tooltip
         Sequence sequence = DOTween.Sequence();
         // The rise starts after 1 second, and the fade runs after it. The instance is destroyed
         // when the fade ends.
-        sequence.Insert(1, go.transform.DOLocalMoveY(go.transform.position.y + 100, 0.5f));
+        sequence.Insert(1, go.transform.DOLocalMoveY(go.transform.localPosition.y + 100, 0.5f));
         sequence.Append(go.GetComponent<CanvasGroup>().DOFade(0, 0.5f).OnComplete(() => GameObject.Destroy(go)));
 
     }

@@ -67,8 +67,11 @@ public class LevelTests
     {
         using var play = Start();
         Play.Data.PassLevelNum = GameDataManager.Get.MaxPassLevelNum + 1;
+        Host.FindPath("Canvas").transform.position = new Vector3(540, 960, 0); // a phone's canvas sits at the screen's centre
         Assert.Contains("\"已达到今日关卡上限！\"", play.Tap(Spot(1)));
         Assert.False(Marked(Spot(1)));
+        play.Do("wait 1.6");
+        Assert.Equal(100, Host.FindPath("Canvas/Tooltip(Clone)").transform.localPosition.y, 1); // risen 100 in the canvas
     }
 
     [Fact]
