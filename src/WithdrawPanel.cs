@@ -308,7 +308,7 @@ public class WithdrawPanel : BaseUI
                         else
                         {
                         UnityDoDesSingle<HttpTool>.Get.WXPay(wayConfig.canWithdrawWayMoney, delegate (int fee) {
-                            UnityDoDesSingle<GameDataManager>.Get.HbMoney -= wayConfig.canWithdrawWayMoney * 100;
+                            UnityDoDesSingle<GameDataManager>.Get.HbMoney -= fee * 100;
                             //提现一次就玩家不是第一次进来了
                             RefreshHBView();
                             UnityDoDesSingle<GameDataManager>.Get.GameDataModel.IsPay = true;
@@ -374,8 +374,9 @@ public class WithdrawPanel : BaseUI
                             Tooltip.ShowTooltip("当前系统繁忙");
                             return;
                         }
+                        WithdrawWayConfig paidWay = wayConfig;
                         UnityDoDesSingle<HttpTool>.Get.WXPay(wayConfig.canWithdrawWayMoney, delegate (int fee) {
-                            UnityDoDesSingle<GameDataManager>.Get.HbMoney -= wayConfig.canWithdrawWayMoney * 100;
+                            UnityDoDesSingle<GameDataManager>.Get.HbMoney -= fee * 100;
                             RefreshHBView();
                             UnityDoDesSingle<HttpTool>.Get.GetWxIsWithdrawal(isSum: false);//判断   HbMoney 发生改变
                             UnityDoDesSingle<HttpTool>.Get.GetGameData(delegate (string data) {
@@ -385,7 +386,7 @@ public class WithdrawPanel : BaseUI
                             UnityDoDesSingle<GameDataManager>.Get.GameDataModel.IsOldUser = true;
                             JsonTool.Save(UnityDoDesSingle<GameDataManager>.Get.GameDataModel);
                             Tooltip.ShowTooltip("提现成功");
-                            wayConfig.withdrawNum += 1;
+                            paidWay.withdrawNum += 1;
                             butTicket_text.text = wayConfig.GetTargetNeedTicket().ToString();
                             RefreshResidueView();//刷新，提现过的不可再次提现 次数刷新
                         });

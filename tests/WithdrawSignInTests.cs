@@ -58,7 +58,8 @@ public class WithdrawSignInTests
         Assert.Contains("payLose/bg/currNum \"当前观看<color=red>2</color>次\"", play.Show());
         Assert.DoesNotContain("payLose", play.Tap(Withdraw + "payLose/back"));
 
-        screen = play.Tap(Withdraw + "extract");
+        Assert.True(Host.Tap(Withdraw + "extract")); // the payment is pending until the next frame
+        screen = play.Tap(Withdraw + "amounts/yuan0.5");
         Assert.Contains("Canvas/Tooltip(Clone) \"提现成功\"", screen);
         Assert.Equal(30, Play.Server.Withdrawals.Single(w => w.Token == Play.Data.Token).Fee);
         Assert.Equal(2000, GameDataManager.Get.HbMoney);
