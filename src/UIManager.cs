@@ -122,12 +122,13 @@ public class UIManager : UnityDoDesSingle<UIManager>
     private void ClearUI(BaseUI ui)
     {
         ui.Clear();
-        // Destroys only when the top panel matches by GameObject name. Otherwise Clear runs and
-        // the object remains.
+        // Destroys only when the top panel matches by GameObject name, and then forgets it so a
+        // later open makes a new one. Otherwise Clear runs and the object remains.
         if (Stack.Count > 0 && Stack.Peek().name == ui.name)
         {
             Stack.Pop();
             Destroy(ui.gameObject);
+            ExistUI.Remove(ui.GetType());
         }
     }
 }
