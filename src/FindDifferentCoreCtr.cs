@@ -67,7 +67,9 @@ public class FindDifferentCoreCtr : MonoBehaviour
                 UnityDoDesSingle<AdManager>.Get.ShowRewardAd(()=>
                 {
                     GetComponentInChildren<Testssss>().Tooltip();
+                    haveTooltip++;
                 }, false);
+                return;
             }
 
             haveTooltip++;
