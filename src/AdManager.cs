@@ -271,13 +271,11 @@ public class AdManager : UnityDoDesSingle<AdManager>
     }
     private Number getNextNumber(int index)
     {
-        Number np = null;
         index = getNext(index);
         if (priority[index].currNum >= priority[index].targetNum)
         {
             Debug.Log("newreward getNextNumber inner" + index);
-            np = getNextNumber(index);
-            return np;
+            return getNextNumber(index);
         }
         else
         {
@@ -558,13 +556,13 @@ public class AdManager : UnityDoDesSingle<AdManager>
         Debug.Log("newreward SelectAd" + CurrAd.AdId);
         float money = UnityDoDesSingle<GameDataManager>.Get.GameDataModel.totalMoney;
         int callback = UnityDoDesSingle<GameDataManager>.Get.GameDataModel.csjCbk;
-        float callback2 = Mathf.Floor(money / 30);
-        Debug.Log("newreward验证穿山甲回调" + money + ":" + callback + ":" + callback2);
-        if (callback < (callback2 == 0 ? 2 : callback2))
+        float requiredCallbacks = Mathf.Floor(money / 30);
+        Debug.Log("newreward验证穿山甲回调" + money + ":" + callback + ":" + requiredCallbacks);
+        if (callback < (requiredCallbacks == 0 ? 2 : requiredCallbacks))
         {
-            bool i = UnityDoDesSingle<CsjAdManager>.Get.ShowExpressRewardAd();
+            bool shown = UnityDoDesSingle<CsjAdManager>.Get.ShowExpressRewardAd();
             Debug.Log("newreward 穿山甲回调不够，优先播放穿山甲");
-            if (!i)
+            if (!shown)
             {
                 Tooltip.ShowTooltip("广告未加载,请再次点击");
             }
@@ -585,11 +583,11 @@ public class AdManager : UnityDoDesSingle<AdManager>
     /// 平台播放广告
     /// 返回播放情况
     /// </summary>
-    bool realShowReward(Number index)
+    bool realShowReward(Number ad)
     {
-        Debug.Log("newreward播放:" + index + " 次数:" + index.currNum + "/" + index.targetNum);
+        Debug.Log("newreward播放:" + ad + " 次数:" + ad.currNum + "/" + ad.targetNum);
         bool show = false;
-        switch (index.ToString())
+        switch (ad.ToString())
         {
             case "CsjNumber": show = UnityDoDesSingle<CsjAdManager>.Get.ShowExpressRewardAd(); Debug.Log("Current 广告平台  : CsjNumber"); break;
             case "SolnenexNumber": show = SolnenexAdManager.Get.ShowRewardVideoAd(); Debug.Log("Current 广告平台  : SolnenexNumber"); break;

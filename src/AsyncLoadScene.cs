@@ -64,9 +64,9 @@ public class AsyncLoadScene : MonoBehaviour
         UnityDoDesSingle<HttpTool>.Get.WXQuery();
 
         // 安装判断。
-        AndroidJavaClass up = new AndroidJavaClass("com.solrezo.install.Tool");
-        GameManager.IsHaveJudgeInstall = !up.CallStatic<bool>("lacksPermission", UnityDoDesSingle<CsjAdManager>.Get.GetActivity());
-        up.Dispose();
+        AndroidJavaClass installTool = new AndroidJavaClass("com.solrezo.install.Tool");
+        GameManager.IsHaveJudgeInstall = !installTool.CallStatic<bool>("lacksPermission", UnityDoDesSingle<CsjAdManager>.Get.GetActivity());
+        installTool.Dispose();
 
     }
 

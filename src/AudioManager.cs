@@ -41,26 +41,26 @@ public class AudioManager : UnityDoDesSingle<AudioManager>
         source.loop = false;
         StartCoroutine(Recycle(source, audio.length));
     }
-    IEnumerator Recycle(AudioSource clip, float time)
+    IEnumerator Recycle(AudioSource source, float time)
     {
         yield return new WaitForSeconds(time);
-        clip.Stop();
-        usableSource.Add(clip);
+        source.Stop();
+        usableSource.Add(source);
     }
 
     AudioSource GetUsableSource()
     {
-        AudioSource www;
+        AudioSource source;
         if (usableSource.Count <= 0)
         {
-            www = gameObject.AddComponent<AudioSource>();
+            source = gameObject.AddComponent<AudioSource>();
         }
         else
         {
-            www = usableSource[0];
-            usableSource.Remove(www);
+            source = usableSource[0];
+            usableSource.Remove(source);
         }
-        return www;
+        return source;
     }
 }
 

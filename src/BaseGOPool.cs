@@ -51,7 +51,7 @@ public class BaseGOPool
             go = m_queue_false.Dequeue() as GameObject;
         else
         {
-            go = Object.Instantiate(m_prefab) as GameObject;
+            go = Object.Instantiate(m_prefab);
             go.SetActive(false);
         }
         go.transform.SetParent(parant ?? m_trans,true);

@@ -46,13 +46,13 @@ public class BubbleManager : MonoBehaviour
         if (DayGetNum % bagjg == 0)
         {
           
-            chuindex = UnityEngine.Random.Range(0,5);
+            chuindex = UnityEngine.Random.Range(0,bagjg);
 
 
 
 
         }
-        bool isbag = DayGetNum%5==chuindex;
+        bool isbag = DayGetNum%bagjg==chuindex;
         delayTime = 5;
         await System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(DayGetNum==0? 14:delayTime));
         DayGetNum += 1;

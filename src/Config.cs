@@ -84,8 +84,7 @@ public static class Config
     {
         get
         {
-            Task t = new Task() { id = 1000, describe = "观看10个视频", condition = new List<TaskCondition>() { new TaskCondition() { conditionSign = "tenGet", targetAmount = 10 } }, awardGold = (int)(1000 * 0.1f * GameManager.GetCoinFactor()) };
-            return t;
+            return new Task() { id = 1000, describe = "观看10个视频", condition = new List<TaskCondition>() { new TaskCondition() { conditionSign = "tenGet", targetAmount = 10 } }, awardGold = (int)(1000 * 0.1f * GameManager.GetCoinFactor()) };
         }
     }
 }

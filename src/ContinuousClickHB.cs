@@ -264,7 +264,7 @@ public class ContinuousClickHB : MonoBehaviour
         }
         HideXshou();
     }
-    int GetAward(int awardIndex, out Action<int> action, out int hbAward)
+    int GetAward(int dayAwardNum, out Action<int> action, out int hbAward)
     {
         action = null;
         hbAward = 0;
@@ -272,9 +272,9 @@ public class ContinuousClickHB : MonoBehaviour
         {
             return -1;
         }
-        hbAward = (int)AwardConfig[awardIndex].Range();
+        hbAward = (int)AwardConfig[dayAwardNum].Range();
         List<int> probabilities;
-        if (AwardNumEventProbabilityAwardConfig.TryGetValue(awardIndex, out probabilities))
+        if (AwardNumEventProbabilityAwardConfig.TryGetValue(dayAwardNum, out probabilities))
         {
             int remaining = 100;
             for (int i = 0; i < probabilities.Count; i++)
