@@ -39,17 +39,17 @@ public class CreatSingInScript : MonoBehaviour
             for (int j = 0; j < 3; j++)
             {
                 count++;
-                GameObject temp = Instantiate(SingIn, transform);
-                temp.transform.localPosition = new Vector3(76 + j * 300, -76 - i * 200, 0);
-                temp.GetComponent<SIngIDSetScript>().ID = count;
-                singin_ListArr.Add(temp);
+                GameObject singInItem = Instantiate(SingIn, transform);
+                singInItem.transform.localPosition = new Vector3(76 + j * 300, -76 - i * 200, 0);
+                singInItem.GetComponent<SIngIDSetScript>().ID = count;
+                singin_ListArr.Add(singInItem);
                 if (count >=6)
                 {
-                    GameObject temp2 = Instantiate(SingInSeven, transform);
+                    GameObject seventhItem = Instantiate(SingInSeven, transform);
                    
-                    temp2.transform.localPosition = new Vector3(375f, -480f, 0);
-                    singin_ListArr.Add(temp2);
-                    temp2.transform.GetComponent<SIngIDSetScript>().ID = 7;
+                    seventhItem.transform.localPosition = new Vector3(375f, -480f, 0);
+                    singin_ListArr.Add(seventhItem);
+                    seventhItem.transform.GetComponent<SIngIDSetScript>().ID = 7;
                     count = 0;
                 }
             }

@@ -22,7 +22,6 @@ public class DownLoadTaskPanel : BaseUI
     {
         base.Open(data);
         start.GetComponent<Image>().sprite = UnityDoDesSingle<DownLoadTaskTool>.Get.IsAccomplish ? get : s;
-        var num = UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AccomplishDownLoadTaskNum;
         refreshCiShuView();
         StartCoroutine(Tool.DelayedAction(()=> {
             UnityDoDesSingle<AdManager>.Get.ShowInterstitialAd();

@@ -30,7 +30,7 @@ public class DownLoadTool:UnityDoDesSingle< DownLoadTool>
             if (!System.IO.File.Exists(GetSavePath(url + _suffix, _suffix)))
             {
                 CreatePath(System.IO.Path.Combine(persistentPath, "DownLoadApk"));
-                StartCoroutine(DownLoadFileByUnityWebRequest(url, _suffix, endAction,proAction));
+                StartCoroutine(DownLoadFileByWWW(url, _suffix, endAction,proAction));
             }
             else
             {
@@ -46,28 +46,28 @@ public class DownLoadTool:UnityDoDesSingle< DownLoadTool>
         }
 
     }
-    IEnumerator DownLoadFileByUnityWebRequest(string url, string _suffix = "", System.Action<string> callback = null,System.Action<float> proAction=null)
+    IEnumerator DownLoadFileByWWW(string url, string _suffix = "", System.Action<string> callback = null,System.Action<float> proAction=null)
     {
 
-        WWW uwr = new WWW(url);
-        while(!uwr.isDone)
+        WWW www = new WWW(url);
+        while(!www.isDone)
         {
-            proAction?.Invoke(uwr.progress);
+            proAction?.Invoke(www.progress);
             yield return null;
         }
-        yield return uwr;
-        Debug.Log(uwr.bytes.Length);
-        if (!string.IsNullOrEmpty(uwr.error))
+        yield return www;
+        Debug.Log(www.bytes.Length);
+        if (!string.IsNullOrEmpty(www.error))
         {
-            uwr.Dispose();
+            www.Dispose();
             yield break;
         }
         if (url.Substring(0, 4) == "http")
         {
             Debug.Log(GetSavePath(url + _suffix, ""));
-            SaveAssets(GetSavePath(url + _suffix, _suffix), uwr.bytes);
+            SaveAssets(GetSavePath(url + _suffix, _suffix), www.bytes);
         }
-        uwr.Dispose();
+        www.Dispose();
         callback?.Invoke(GetSavePath(url + _suffix, _suffix));
 
     }

@@ -53,12 +53,12 @@ public class FindDifferentCoreCtr : MonoBehaviour
                 return;
             }
 
-            var messageNum=PlayerPrefs.GetInt("提示次数", 5);
-            if (messageNum>0)
+            var tooltipNum=PlayerPrefs.GetInt("提示次数", 5);
+            if (tooltipNum>0)
             {
                 GetComponentInChildren<Testssss>().Tooltip();
-                messageNum--;
-                PlayerPrefs.SetInt("提示次数",messageNum);
+                tooltipNum--;
+                PlayerPrefs.SetInt("提示次数",tooltipNum);
                 RefView();
                 UnityDoDesSingle<StatisticsManager>.Get.SendEvent(StatisticsConfig.EventId.PromptVideo);
             }
@@ -113,11 +113,11 @@ public class FindDifferentCoreCtr : MonoBehaviour
         texiao.SetActive(false);
         winConditionTooltipParent = transform.parent.Find("winConditionTooltipParent");
         // 创建一个关卡出来。
-        var randomLevel = UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade - 1 >= levlesDataConfig.Levels.Count
+        var levelIndex = UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade - 1 >= levlesDataConfig.Levels.Count
             ? Random.Range(0, levlesDataConfig.Levels.Count)
             : UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade - 1;
         haveTooltip = 0;
-        GameObject obj = Instantiate(levlesDataConfig.Levels[randomLevel], transform);
+        GameObject obj = Instantiate(levlesDataConfig.Levels[levelIndex], transform);
 
         // 移动到正确的位置。
         obj.transform.localPosition = new Vector3(-21, 84.4f,0);

@@ -137,13 +137,12 @@ public class GameDataManager : UnityDoDesSingle<GameDataManager>
 	public bool IsDayWithdrawTicketMax()
 	{
 		Debug.Log("今天已经获得提现券" + GameDataModel.DayGetWithdrawTicket);
-		return GameDataModel.DayGetWithdrawTicket >= 300;
+		return GameDataModel.DayGetWithdrawTicket >= GameManager.EverydayTicketMaxNum;
 	}
 
 	public AwardMultiplicityNum AwardMultiplicityNum
 	{
 		get {
-			_ = GameManager.Ins.IsSameData;
 			return GameDataModel.awardMultiplicityNumData;
 		}
 	}
@@ -153,9 +152,8 @@ public class GameDataManager : UnityDoDesSingle<GameDataManager>
 	/// <returns></returns>
 	public int GetAwardMultiplicity(out int cishu,bool isnum = false)
 	{
-		string log = "总可看广告次数";
 		int multiplicity = GameManager.EveryDayMaxAdNum - GameDataModel.DayLookAdSumNum;
-		Debug.Log(log + multiplicity);
+		Debug.Log("总可看广告次数" + multiplicity);
 		if (isnum)
 		{
 			cishu = GameManager.EveryDayMaxAdNum - GameDataModel.DayLookAdSumNum;

@@ -154,17 +154,17 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// 当程序进入前台时
     /// </summary>
-    /// <param name="focus"></param>
-    void OnApplicationPause(bool focus)
+    /// <param name="pauseStatus"></param>
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (!focus)
+        if (!pauseStatus)
         {
             DownLoadTaskTool.Get.JudgeTask();
             IsHaveJudgeInstall = !new AndroidJavaClass("com.solrezo.install.Tool").CallStatic<bool>("lacksPermission", SolnenexAdManager.GetActivity());
             MijiFun();
             UIManager.Get.GetPanel<HomeMainPlane>().mijiBut.gameObject.SetActive(!JudgeInstall() && GameDataManager.Get.GameDataModel.LevelGrade >= 7);
         }
-        Debug.Log("当程序进入前台时" + focus + IsOpenSing + IsOpenFee);
+        Debug.Log("当程序进入前台时" + pauseStatus + IsOpenSing + IsOpenFee);
     }
 
     public void ShowSplashAd()
@@ -281,8 +281,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void OpenInstallMenu()
     {
-        AndroidJavaClass unity = new AndroidJavaClass("com.solrezo.install.Tool");//实例化一个驱动
-        unity.CallStatic("goAppDetailSettingIntent", SolnenexAdManager.GetActivity());
+        AndroidJavaClass installTool = new AndroidJavaClass("com.solrezo.install.Tool");//实例化一个驱动
+        installTool.CallStatic("goAppDetailSettingIntent", SolnenexAdManager.GetActivity());
 
     }
 
