@@ -111,8 +111,7 @@ public class GamePlayerDataModel
 	}
 	public int GetCurrExGroup()
 	{
-		int group = (int)GameManager.Ins.LevelNumValueFormula(GetCurrRole().levelGrade);
-		return group;
+		return (int)GameManager.Ins.LevelNumValueFormula(GetCurrRole().levelGrade);
 	}
 	public void AddLevelGrade(int i = 1)
 	{

@@ -32,7 +32,6 @@ public class GoWorkPanle : BaseUI
     string downtimestring;
     bool isfresh;
     System.DateTime currtime;
-    string str;
     float index = 1f;
     public IEnumerator UpdateGame()
     {
@@ -100,17 +99,17 @@ public class GoWorkPanle : BaseUI
                             Debug.Log("可以领取");
                             tootipImage.sprite = icon[1];
                             tootipImage.SetNativeSize();
-                            SetGoFalse(tootipImage.gameObject);
-                            SetGoFalse(DownTime_text.gameObject, false);
-                            SetGoFalse(HomeMainPlane.hongdian3, true);
+                            SetGoActive(tootipImage.gameObject);
+                            SetGoActive(DownTime_text.gameObject, false);
+                            SetGoActive(HomeMainPlane.hongdian3, true);
                         }
                         else
                         {
                             downtimestring = TimeConversion((float)subtime.TotalSeconds) + "后可领取";
                             DownTime_text.text = downtimestring;
-                            SetGoFalse(DownTime_text.gameObject);
-                            SetGoFalse(tootipImage.gameObject, false);
-                            SetGoFalse(HomeMainPlane.hongdian3, false);
+                            SetGoActive(DownTime_text.gameObject);
+                            SetGoActive(tootipImage.gameObject, false);
+                            SetGoActive(HomeMainPlane.hongdian3, false);
                         }
                     }
                 }
@@ -125,7 +124,7 @@ public class GoWorkPanle : BaseUI
                             tootipImage.SetNativeSize();
                             tootipImage.gameObject.SetActive(true);
                             DownTime_text.gameObject.SetActive(false);
-                            SetGoFalse(HomeMainPlane.hongdian3);
+                            SetGoActive(HomeMainPlane.hongdian3);
                         }
                         else
                         {
@@ -133,7 +132,7 @@ public class GoWorkPanle : BaseUI
                             DownTime_text.gameObject.SetActive(true);
                             DownTime_text.text = "今日打工次数以用完！";
                             tootipImage.gameObject.SetActive(false);
-                            SetGoFalse(HomeMainPlane.hongdian3, false);
+                            SetGoActive(HomeMainPlane.hongdian3, false);
                         }
                         isfresh = true;
 
@@ -160,7 +159,7 @@ public class GoWorkPanle : BaseUI
             return homeMainPlane;
         }
     }
-    void SetGoFalse(GameObject go, bool iskai = true)
+    void SetGoActive(GameObject go, bool iskai = true)
     {
         if (go.activeSelf != iskai)
         {
@@ -175,7 +174,7 @@ public class GoWorkPanle : BaseUI
             tootipImage.SetNativeSize();
             tootipImage.gameObject.SetActive(true);
             DownTime_text.gameObject.SetActive(false);
-            SetGoFalse(HomeMainPlane.hongdian3, true);
+            SetGoActive(HomeMainPlane.hongdian3, true);
         }
         else
         {
@@ -183,7 +182,7 @@ public class GoWorkPanle : BaseUI
             DownTime_text.gameObject.SetActive(true);
             DownTime_text.text = "今日打工次数以用完！";
             tootipImage.gameObject.SetActive(false);
-            SetGoFalse(HomeMainPlane.hongdian3, false);
+            SetGoActive(HomeMainPlane.hongdian3, false);
         }
     }
     public override void Init()
@@ -217,7 +216,7 @@ public class GoWorkPanle : BaseUI
                 DownTime_text.gameObject.SetActive(true);
                 DownTime_text.text = TimeConversion((float)subtime.TotalSeconds) + "后可领取";
                 tootipImage.gameObject.SetActive(false);
-                SetGoFalse(HomeMainPlane.hongdian3, false);
+                SetGoActive(HomeMainPlane.hongdian3, false);
                 GoWorkModel.goWorkNum -= 1;
                 isfresh = false;
                 Save();
@@ -231,7 +230,7 @@ public class GoWorkPanle : BaseUI
        {
            isget = false;
            GoWorkModel.isWork = false;
-           UnityDoDesSingle<UIManager>.Get.OpenUI<AwardPanel>(new AwardPanelData { hbMoney = 5000, getEnmu = GetEnmu.Direct, GetAction = (hb) => {
+           UnityDoDesSingle<UIManager>.Get.OpenUI<AwardPanel>(new AwardPanelData { hbMoney = GameManager.GoWordAward, getEnmu = GetEnmu.Direct, GetAction = (hb) => {
                GoWorkModel.isWork = false;
                GoWorkModel.Accomplish = "2020-11-18 11:13:36";
                Save();
@@ -244,8 +243,7 @@ public class GoWorkPanle : BaseUI
     }
     string TimeConversion(float num)
     {
-        str = string.Format("{0}:{1}", (int)(num / 60), ((int)num % 60).ToString("00"));
-        return str;
+        return string.Format("{0}:{1}", (int)(num / 60), ((int)num % 60).ToString("00"));
     }
     void Save()
     {

@@ -22,16 +22,16 @@ public class Hint : MonoBehaviour
         }
     }
 
-    private Button signIn;
-    Button SignIn
+    private Button actionButton;
+    Button ActionButton
     {
         get
         {
-            if (signIn == null)
+            if (actionButton == null)
             {
-                signIn = transform.GetComponentInChildren<Button>();
+                actionButton = transform.GetComponentInChildren<Button>();
             }
-            return signIn;
+            return actionButton;
         }
     }
 
@@ -40,8 +40,8 @@ public class Hint : MonoBehaviour
         Hint_text.text = des;
         // Clearing listeners first means repeated SetData calls leave only the latest action on
         // the button.
-        SignIn.onClick.RemoveAllListeners();
-        SignIn.onClick.AddListener(() =>
+        ActionButton.onClick.RemoveAllListeners();
+        ActionButton.onClick.AddListener(() =>
         {
             action?.Invoke();
 

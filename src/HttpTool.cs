@@ -351,10 +351,10 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
                 //网络数据
                 if (_jsonData["downTask"] != null)
                 {
-                    string[] colourDt = (_jsonData["downTask"] + "").Split('-');
-                    UnityDoDesSingle<AdManager>.Get.IsCsjDownLoadTaskCanShow = int.Parse(colourDt[0]) == 1 ? true : false;
-                    UnityDoDesSingle<AdManager>.Get.IsSolnenexDownLoadTaskCanShow = int.Parse(colourDt[1]) == 1 ? true : false;
-                    UnityDoDesSingle<AdManager>.Get.IsOneWayDownLoadTaskCanShow = int.Parse(colourDt[2]) == 1 ? true : false;
+                    string[] downTaskSwitches = (_jsonData["downTask"] + "").Split('-');
+                    UnityDoDesSingle<AdManager>.Get.IsCsjDownLoadTaskCanShow = int.Parse(downTaskSwitches[0]) == 1 ? true : false;
+                    UnityDoDesSingle<AdManager>.Get.IsSolnenexDownLoadTaskCanShow = int.Parse(downTaskSwitches[1]) == 1 ? true : false;
+                    UnityDoDesSingle<AdManager>.Get.IsOneWayDownLoadTaskCanShow = int.Parse(downTaskSwitches[2]) == 1 ? true : false;
 
                 }
                 //一个视频能获得的金币系数,视频对应金币修改
@@ -397,44 +397,42 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
                 }
                 if (_jsonData["levelFactor"]!=null)
                 {
-                    string[] keys = (_jsonData["levelFactor"] + "").Split('_');
-                    if (keys.Length != 0)
+                    string[] factors = (_jsonData["levelFactor"] + "").Split('_');
+                    if (factors.Length != 0)
                     {
                         UnityDoDesSingle<GameDataManager>.Get.AwardMultiplicityConfig = new Dictionary<int, int>();
                     }
-                    for (int i = 0; i < keys.Length; i++)
+                    for (int i = 0; i < factors.Length; i++)
                     {
-                        UnityDoDesSingle<GameDataManager>.Get.AwardMultiplicityConfig.Add(keys.Length + 1 - i, int.Parse(keys[i]));
+                        UnityDoDesSingle<GameDataManager>.Get.AwardMultiplicityConfig.Add(factors.Length + 1 - i, int.Parse(factors[i]));
                     }
                 }
                 if (_jsonData["coin5_20"] != null)
                 {
-                    string[] balance = (_jsonData["coin5_20"] + "").Split('_');
-                    GameManager.Ins?.SetDiamondAward(3, float.Parse(balance[0]), float.Parse(balance[1]));
+                    string[] range = (_jsonData["coin5_20"] + "").Split('_');
+                    GameManager.Ins?.SetDiamondAward(3, float.Parse(range[0]), float.Parse(range[1]));
                 }
                 if (_jsonData["coin20_50"] != null)
                 {
-                    string[] balance = (_jsonData["coin20_50"] + "").Split('_');
-                    GameManager.Ins?.SetDiamondAward(2, float.Parse(balance[0]), float.Parse(balance[1]));
+                    string[] range = (_jsonData["coin20_50"] + "").Split('_');
+                    GameManager.Ins?.SetDiamondAward(2, float.Parse(range[0]), float.Parse(range[1]));
                 }
                 if (_jsonData["coin50"] != null)
                 {
-                    string[] balance = (_jsonData["coin50"] + "").Split('_');
-                    GameManager.Ins?.SetDiamondAward(1, float.Parse(balance[0]), float.Parse(balance[1]));
+                    string[] range = (_jsonData["coin50"] + "").Split('_');
+                    GameManager.Ins?.SetDiamondAward(1, float.Parse(range[0]), float.Parse(range[1]));
                 }
 
                 if (_jsonData["kvTimeMax1"] != null)
                 {
-                    int bubbleNum = int.Parse(_jsonData["kvTimeMax1"] + "");
-                    UnityDoDesSingle<GameDataManager>.Get.ykyInsMaxNum = bubbleNum;
+                    UnityDoDesSingle<GameDataManager>.Get.ykyInsMaxNum = int.Parse(_jsonData["kvTimeMax1"] + "");
                 }
 
 
 
                 if (_jsonData["kvTimeMax"] != null)
                 {
-                    int bubbleNum = int.Parse(_jsonData["kvTimeMax"] + "");
-                    UnityDoDesSingle<GameDataManager>.Get.ykyRewardMaxNum = bubbleNum;
+                    UnityDoDesSingle<GameDataManager>.Get.ykyRewardMaxNum = int.Parse(_jsonData["kvTimeMax"] + "");
                 }
 
 
@@ -471,11 +469,11 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
                     if (!string.IsNullOrEmpty(currentNeedUpDate))
                     {
                         UnityDoDesSingle<GameDataManager>.Get.DownLoadVersion = currentNeedUpDate + "";
-                        string[] urs = (currentNeedUpDate + "").Split('_');
-                        for (int i = 0; i < urs.Length; i++)
+                        string[] versions = (currentNeedUpDate + "").Split('_');
+                        for (int i = 0; i < versions.Length; i++)
                         {
-                            Debug.Log("各版本号" + urs[i]);
-                            if (urs[i].Equals(100.ToString()))
+                            Debug.Log("各版本号" + versions[i]);
+                            if (versions[i].Equals(GameManager.DownLoadVersion.ToString()))
                             {
                                 UnityDoDesSingle<GameDataManager>.Get.DownLoadApkUrl = _jsonData["zcwzqDownLoadUrl"] + "";
                                 UnityDoDesSingle<UIManager>.Get.OpenUI<UpdatePanel>();
@@ -643,14 +641,14 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
         if (string.IsNullOrEmpty(UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AdToken))
         {
 
-            HttpControl _httpControl2 = HttpPostListConfig.NewUser;
+            HttpControl _httpControl = HttpPostListConfig.NewUser;
             JsonData jd = new JsonData()
             {
                 ["device_id"] = Tool.GetAppDevice_id(),
                 ["channel"] = Tool.GetChannelName()
             };
-            _httpControl2.content = jd.ToJson();
-            _httpControl2.incident.OnCompleted = (data) =>
+            _httpControl.content = jd.ToJson();
+            _httpControl.incident.OnCompleted = (data) =>
             {
                 if (string.IsNullOrEmpty(UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AdToken))
                 {
@@ -665,7 +663,7 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
                     }
                 }
             };
-            StartCoroutine(HttpRank(null, _httpControl2));
+            StartCoroutine(HttpRank(null, _httpControl));
         }
     }
 
@@ -674,19 +672,19 @@ public class HttpTool : UnityDoDesSingle<HttpTool>
     /// </summary>
     public void SendAds()
     {
-        HttpControl _httpControl2 = HttpPostListConfig.Incview;
+        HttpControl _httpControl = HttpPostListConfig.Incview;
         JsonData jd = new JsonData()
         {
             ["token"] = UnityDoDesSingle<GameDataManager>.Get.GameDataModel.AdToken
         };
-        _httpControl2.content = jd.ToJson();
+        _httpControl.content = jd.ToJson();
         Debug.Log("广告统计发送");
 
-        _httpControl2.incident.OnCompleted = (data) =>
+        _httpControl.incident.OnCompleted = (data) =>
         {
             Debug.Log("广告统计发送成功");
         };
-        StartCoroutine(HttpRank(null, _httpControl2));
+        StartCoroutine(HttpRank(null, _httpControl));
     }
 
 

@@ -19,7 +19,7 @@ public class InitWebData : MonoBehaviour
     }
 
     private List<string> _olderPermissionName;
-    int i = 0;
+    int permissionIndex = 0;
     // Start is called before the first frame update
     void Start()
     {
@@ -32,7 +32,7 @@ public class InitWebData : MonoBehaviour
         
     }
 
-    void text()
+    void LoadLoadingScene()
     {
         SceneManager.LoadScene(1);
     }
@@ -46,31 +46,31 @@ public class InitWebData : MonoBehaviour
     {
         if (focus)
         {
-            if (i < _olderPermissionName.Count - 1)
+            if (permissionIndex < _olderPermissionName.Count - 1)
             {
-                i++;
+                permissionIndex++;
                 OlderVersion();
             }
             else
             {
-                text();
+                LoadLoadingScene();
             }
         }
     }
     void OlderVersion()
     {
-        if (!Permission.HasUserAuthorizedPermission(_olderPermissionName[i]))
+        if (!Permission.HasUserAuthorizedPermission(_olderPermissionName[permissionIndex]))
         {
-            Permission.RequestUserPermission(_olderPermissionName[i]);
+            Permission.RequestUserPermission(_olderPermissionName[permissionIndex]);
         }
-        else if (i < _olderPermissionName.Count - 1)
+        else if (permissionIndex < _olderPermissionName.Count - 1)
         {
-            i++;
+            permissionIndex++;
             OlderVersion();
         }
         else
         {
-            text();
+            LoadLoadingScene();
         }
     }
 }

@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class JsonTool
 { 
-    public static void Save<T>(T jsonclass, string path=null)
+    public static void Save<T>(T jsonclass, string key=null)
     {
         var jsonstr = JsonUtility.ToJson(jsonclass);
-        // The record is stored under the given path, or else under the type's name, which is the key
+        // The record is stored under the given key, or else under the type's name, which is the key
         // Read uses when no name is given.
-        PlayerPrefs.SetString(path ?? typeof(T).Name, jsonstr);
+        PlayerPrefs.SetString(key ?? typeof(T).Name, jsonstr);
     }
 
-    public static T Read<T>(string FileName=null) where T:new()
+    public static T Read<T>(string key=null) where T:new()
     {
-        FileName = FileName??typeof(T).Name;
-        if (PlayerPrefs.HasKey(FileName))
+        key = key??typeof(T).Name;
+        if (PlayerPrefs.HasKey(key))
         {
-            var jsonstr = PlayerPrefs.GetString(FileName);
+            var jsonstr = PlayerPrefs.GetString(key);
             var jsonclass = JsonUtility.FromJson<T>(jsonstr);
             return jsonclass;
         }

@@ -43,9 +43,9 @@ public class LocationTool : UnityDoDesSingle<LocationTool>
         {
             Debug.Log(data);
             //返回的数据转为字典形式
-            var temp = LitJson.JsonMapper.ToObject(data);
+            var reply = LitJson.JsonMapper.ToObject(data);
             // A reply without these nested fields makes the indexing throw before the flag is set.
-            var pordovinceName = temp["regeocode"]["addressComponent"]["province"]; 
+            var pordovinceName = reply["regeocode"]["addressComponent"]["province"]; 
             Debug.Log("获取到的城市名字：" + pordovinceName); 
             // The download task is open unless the province matches the ignore list.
             IsCanOpenDownLoadTask = !ContainProvinceName(pordovinceName.ToString());
