@@ -10,7 +10,7 @@ public class Number
     {
         get
         {
-            switch (name.ToString())
+            switch (name)
             {
                 case "CsjNumber": return AdManager.Get.AdModel.csjNum;
                 case "SolnenexNumber": return AdManager.Get.AdModel.solnenexNum;
@@ -32,7 +32,7 @@ public class Number
         }
         set
         {
-            switch (name.ToString())
+            switch (name)
             {
                 case "CsjNumber": AdManager.Get.AdModel.csjNum = value; break;
                 case "SolnenexNumber": AdManager.Get.AdModel.solnenexNum = value; break;
@@ -70,7 +70,7 @@ public class Number
     /// <returns></returns>
     public override string ToString()
     {
-        return name.ToString();
+        return name;
     }
     public int ToId()
     {

@@ -164,7 +164,7 @@ public class RandArticlePower : MonoBehaviour
         for (int i = 0; i < Scopes.Length; i++)
         {
             ArticleScope _tmpArtScope = Scopes[i];
-            Transform _tmpgo = Instantiate(go, parant) as Transform;
+            Transform _tmpgo = Instantiate(go, parant);
             stripList.Add(_tmpgo.gameObject);
             _tmpgo.gameObject.SetActive(true);
             RectTransform _tmprect = _tmpgo.GetComponent<RectTransform>();
@@ -203,11 +203,11 @@ public class RandArticlePower : MonoBehaviour
     /// <summary>
     /// 判断力量量值是哪个区间的
     /// </summary>
-    private float Judge(float price, out int power)
+    private float Judge(float rawValue, out int power)
     {
         // Every band is tested with the raw value; power is the rounded value shown.
-        power = Mathf.RoundToInt(price);
-        if (blueScope.Contain(price))
+        power = Mathf.RoundToInt(rawValue);
+        if (blueScope.Contain(rawValue))
         {
             Debug.Log("完美");
             return 1.2f;
@@ -224,7 +224,7 @@ public class RandArticlePower : MonoBehaviour
                 var fontScope = new ArticleScope(everyScope * ((i) - 1), everyScope * ((i)));
                 var behindScope = new ArticleScope(everyScope * ((5) + ((5) - (i) + 1)), everyScope * ((5) + ((5) - (i) + 2)));
 
-                if (fontScope.Contain(price) || behindScope.Contain(price))
+                if (fontScope.Contain(rawValue) || behindScope.Contain(rawValue))
                 {
                     if(5==i) return 1.1f;
                     if(4 == i) return 1f;

@@ -141,11 +141,11 @@ public class TaskGo : MonoBehaviour
     /// 刷新进度
     /// </summary>
     /// <param name="task"></param>
-    public void Refresh(Task task,bool issnys=false)
+    public void Refresh(Task task,bool isSync=false)
     {
         if (task.id == mytask.id)
         {
-            if (issnys)
+            if (isSync)
             {
                 mytask = task;
             }

@@ -75,27 +75,27 @@ public class TaskManager : UnityDoDesSingle<TaskManager>
     public System.Action<int,int> LineOrEvertRefreshTaskTotip;//刷新标签提示(任务总数)
     private void RefreshTaskHierarchy()
     {
-        List<Task> copyList = everydaytasks;
-        copyList.Sort((x, y) => { return -((float)x.condition[0].nowAmount / x.condition[0].targetAmount).CompareTo((float)y.condition[0].nowAmount / y.condition[0].targetAmount); });
+        List<Task> sortedTasks = everydaytasks;
+        sortedTasks.Sort((x, y) => { return -((float)x.condition[0].nowAmount / x.condition[0].targetAmount).CompareTo((float)y.condition[0].nowAmount / y.condition[0].targetAmount); });
 
         int j = 0;
-        for (int i = 0; i < copyList.Count; i++)
+        for (int i = 0; i < sortedTasks.Count; i++)
         {
-            if (copyList[i].IsGet == false && copyList[i].condition[0].isFinish == false)//无法领取的，未完成的
+            if (sortedTasks[i].IsGet == false && sortedTasks[i].condition[0].isFinish == false)//无法领取的，未完成的
             {
-                RefreshHierarchy?.Invoke(copyList[i], j);
+                RefreshHierarchy?.Invoke(sortedTasks[i], j);
                 j++;
             }
         }
-        for (int i = 0; i < copyList.Count; i++)
+        for (int i = 0; i < sortedTasks.Count; i++)
         {
-            if (copyList[i].IsGet == true)
+            if (sortedTasks[i].IsGet == true)
             {
-                GetTaskGo?.Invoke(copyList[i], false);
+                GetTaskGo?.Invoke(sortedTasks[i], false);
             }
-            else if (copyList[i].condition[0].isFinish == true)
+            else if (sortedTasks[i].condition[0].isFinish == true)
             {
-                GetTaskGo?.Invoke(copyList[i], true);
+                GetTaskGo?.Invoke(sortedTasks[i], true);
             }
 
         }
@@ -134,8 +134,7 @@ public class TaskManager : UnityDoDesSingle<TaskManager>
 
     private int FinishTaskNum()
     {
-        int num = 0;
-        return num + FinshLineTaskNum(everydaytasks);
+        return FinshLineTaskNum(everydaytasks);
     }
     private int FinshLineTaskNum(List<Task> tasks)
     {
@@ -185,9 +184,9 @@ public class TaskManager : UnityDoDesSingle<TaskManager>
             }
         }
 
-        if (!isss)
+        if (!tenTaskViewCreated)
         {
-            isss = true;
+            tenTaskViewCreated = true;
             TenTaskgo = AcceptTaskRefreshView?.Invoke(TaskModel.TenEveryTask, true);
             tenTask = TenTaskgo.GetComponent<TaskGo>();
             TenTaskgo.transform.SetAsFirstSibling();
@@ -215,7 +214,7 @@ public class TaskManager : UnityDoDesSingle<TaskManager>
         RefreshTaskHierarchy();
         CheackFinishTask(TaskModel.TenEveryTask, true);//刷新物体和观察检测等
     }
-    private bool isss = false;
+    private bool tenTaskViewCreated = false;
     public void RefreshTask(TaskArgs args)
     {
         if (!GameManager.IsHaveWifi)
@@ -236,36 +235,36 @@ public class TaskManager : UnityDoDesSingle<TaskManager>
 
     private void RefreshData(Task item, TaskArgs args)//刷新时执行
     {
-        foreach (var tasks in item.condition)//遍历
+        foreach (var condition in item.condition)//遍历
         {
-            if (args.sign == tasks.conditionSign)//签名检测
+            if (args.sign == condition.conditionSign)//签名检测
             {
-                if (tasks.nowAmount < tasks.targetAmount)//进度检测
+                if (condition.nowAmount < condition.targetAmount)//进度检测
                 {
-                    tasks.nowAmount += args.amount;//增加完成次数
-                    if (tasks.nowAmount < 0)
+                    condition.nowAmount += args.amount;//增加完成次数
+                    if (condition.nowAmount < 0)
                     {
-                        tasks.nowAmount = 0;
+                        condition.nowAmount = 0;
                     }
                     //试图方面--在检测函数做
-                    if (tasks.nowAmount >= tasks.targetAmount)//完成目标
+                    if (condition.nowAmount >= condition.targetAmount)//完成目标
                     {
-                        tasks.nowAmount = tasks.targetAmount;
-                        tasks.isFinish = true;
+                        condition.nowAmount = condition.targetAmount;
+                        condition.isFinish = true;
                     }
                     else
                     {
-                        tasks.isFinish = false;
+                        condition.isFinish = false;
                     }
                     Save();
                 }
             }
         }
     }
-    private void CheackFinishTask(Task item,bool issnys=false)
+    private void CheackFinishTask(Task item,bool isSync=false)
     {
         //检测函数//试图操作
-        RefreshTaskView?.Invoke(item, issnys);
+        RefreshTaskView?.Invoke(item, isSync);
         foreach (var cs in item.condition)//刷新视图试图
         {
             if (!cs.isFinish)
