@@ -1,13 +1,13 @@
 public class SdkConfig
 {
     
-        private UnityEngine.AndroidJavaObject wna;
-        internal SdkConfig(UnityEngine.AndroidJavaObject wna)
+        private UnityEngine.AndroidJavaObject handle;
+        internal SdkConfig(UnityEngine.AndroidJavaObject handle)
         {
-            this.wna = wna;
+            this.handle = handle;
             UnityEngine.Debug.Log("new 新对象完成");
         }
-        internal UnityEngine.AndroidJavaObject Handle => wna;
+        internal UnityEngine.AndroidJavaObject Handle => handle;
         //构建
         public sealed class Builder
         {
@@ -18,15 +18,15 @@ public class SdkConfig
                
                 builder = new UnityEngine.AndroidJavaObject("com.kwad.sdk.api.SdkConfig$Builder");
             }
-            public SdkConfig.Builder AppId(string codeId)
+            public SdkConfig.Builder AppId(string appId)
             {
-                builder.Call<UnityEngine.AndroidJavaObject>("appId", codeId); 
+                builder.Call<UnityEngine.AndroidJavaObject>("appId", appId); 
                return this;
             }
 
-            public SdkConfig.Builder SetDebug(bool Activity)
+            public SdkConfig.Builder SetDebug(bool debug)
             {
-                builder.Call<UnityEngine.AndroidJavaObject>("debug", Activity);
+                builder.Call<UnityEngine.AndroidJavaObject>("debug", debug);
                 return this;
             }
 

@@ -51,8 +51,8 @@ public class SettlementPanel : BaseUI
     }
 
     float ShowFeedAdDelayTime => UnityDoDesSingle<AdManager>.Get.adUp ? 1 : 0;
-    Coroutine downLoad;
-    Coroutine downad;
+    Coroutine showNextDelay;
+    Coroutine feedAdDelay;
     int isopenFeedIndex;
     public override void Open(BaseUIData data)
     {
@@ -67,10 +67,10 @@ public class SettlementPanel : BaseUI
 
         next2.gameObject.SetActive(UnityDoDesSingle<AdManager>.Get.adUp);
         bool isopenHb = false;
-        int Grade1 = 5 - ((mdata.Iswin ? UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade - 1 : UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade) % 5);
-        if (Grade1 != 5)
+        int levelsToHb = 5 - ((mdata.Iswin ? UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade - 1 : UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade) % 5);
+        if (levelsToHb != 5)
         {
-            tootipt_text.text = $"还差{Grade1}关可领取红包";
+            tootipt_text.text = $"还差{levelsToHb}关可领取红包";
         }
         else
         {
@@ -84,7 +84,7 @@ public class SettlementPanel : BaseUI
 
             if (UnityDoDesSingle<AdManager>.Get.adUp)
             {
-                downLoad = StartCoroutine(Tool.DelayedAction(() =>
+                showNextDelay = StartCoroutine(Tool.DelayedAction(() =>
                 {
                     next.gameObject.SetActive(true);
                 }, 4));
@@ -96,7 +96,7 @@ public class SettlementPanel : BaseUI
 
             if (UnityDoDesSingle<GameDataManager>.Get.GameDataModel.LevelGrade > 6 || !UnityDoDesSingle<AdManager>.Get.adUp)
             {
-                downad = StartCoroutine(Tool.DelayedAction(() =>
+                feedAdDelay = StartCoroutine(Tool.DelayedAction(() =>
                 {
                     isopenFeedIndex = UnityEngine.Random.Range(0, 2);
                     if (isopenFeedIndex == 0 || !UnityDoDesSingle<AdManager>.Get.adUp)
@@ -108,7 +108,7 @@ public class SettlementPanel : BaseUI
             }
             headimage.sprite = winloseSprite[0];
             tootip_slider.gameObject.SetActive(true);
-            tootip_slider.value = (5 - Grade1) == 0 ? 5 : (5 - Grade1);
+            tootip_slider.value = (5 - levelsToHb) == 0 ? 5 : (5 - levelsToHb);
 
         }
         else
@@ -138,10 +138,10 @@ public class SettlementPanel : BaseUI
             awardImage.sprite = awardTotipSprite[1];
             awardImage.SetNativeSize();
             int num = 0;
-            int index = UnityDoDesSingle<GameDataManager>.Get.GetAwardMultiplicity(out num);
-            Debug.Log("几倍" + index);
+            int multiplier = UnityDoDesSingle<GameDataManager>.Get.GetAwardMultiplicity(out num);
+            Debug.Log("几倍" + multiplier);
             AwardMultiplicity_text.enabled = true;
-            three.GetComponent<Image>().sprite = AwardMultiplicitySprite[getIndex(index)];
+            three.GetComponent<Image>().sprite = AwardMultiplicitySprite[getIndex(multiplier)];
 
             AwardMultiplicity_text.gameObject.SetActive(!(num == -1));
             AwardMultiplicity_text.text = $"今日剩余{num}次";
@@ -153,7 +153,7 @@ public class SettlementPanel : BaseUI
                     GameManager.Ins.GoMain(true);
                     UnityDoDesSingle<UIManager>.Get.OpenUI<AwardPanel>(new AwardPanelData
                     {
-                        hbMoney = mdata.hbMoney * index,
+                        hbMoney = mdata.hbMoney * multiplier,
                         getEnmu = GetEnmu.Confirm,
                         GetAction = (int hb) =>
                         {
@@ -257,15 +257,15 @@ public class SettlementPanel : BaseUI
     public override void Hide()
     {
         base.Hide();
-        if (downLoad != null)
+        if (showNextDelay != null)
         {
-            StopCoroutine(downLoad);
-            downLoad = null;
+            StopCoroutine(showNextDelay);
+            showNextDelay = null;
         }
-        if (downad != null)
+        if (feedAdDelay != null)
         {
-            StopCoroutine(downad);
-            downad = null;
+            StopCoroutine(feedAdDelay);
+            feedAdDelay = null;
         }
         UnityDoDesSingle<AdManager>.Get.DisFeedAd();
     }

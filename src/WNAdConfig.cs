@@ -21,9 +21,9 @@ public sealed class WNAdConfig
                 UnityEngine.Debug.Log("new 新对象");
             }
 
-            public WNAdConfig.Builder SetAppId(string codeId)
+            public WNAdConfig.Builder SetAppId(string appId)
             {
-                builder.Call<UnityEngine.AndroidJavaObject>("setAppId", codeId);
+                builder.Call<UnityEngine.AndroidJavaObject>("setAppId", appId);
                 UnityEngine.Debug.Log("设置id");
                 return this;
             }

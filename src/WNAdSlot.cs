@@ -26,9 +26,9 @@ public class WNAdSlot
                 return this;
             }
            
-            public WNAdSlot.Builder SetOrientation(int Activity)
+            public WNAdSlot.Builder SetOrientation(int orientation)
             {
-                builder.Call<UnityEngine.AndroidJavaObject>("setOrientation", Activity);
+                builder.Call<UnityEngine.AndroidJavaObject>("setOrientation", orientation);
                 return this;
             }
             public WNAdSlot.Builder SetUserId(string userId)
