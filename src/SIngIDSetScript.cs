@@ -59,9 +59,9 @@ public class SIngIDSetScript : MonoBehaviour
     /// singinDay为是否重复签到
     /// daynum为每一天数和最大天数做判断如果大于最大天数那么执行从新初始化物体
     /// </summary>
-    /// <param name="singin"></param>
+    /// <param name="repeat"></param>
     /// <param name="daynum"></param>
-    private void SinginShow(bool singin, int daynum)
+    private void SinginShow(bool repeat, int daynum)
     {
         if (singinNumber == 0)
         {
@@ -77,7 +77,7 @@ public class SIngIDSetScript : MonoBehaviour
                 // 如果可以重复签到或者次数小于最大天数那么不进行初始化
                 if (singinNumber >= daynum)
                 {
-                    if (!singin)
+                    if (!repeat)
                     {
                         SingManagerScript.SingInNumber = daynum + 1;
                     }
@@ -88,7 +88,7 @@ public class SIngIDSetScript : MonoBehaviour
                 }
                 if (ID == singinNumber+1)
                 {
-                    if (ID==7)
+                    if (ID==maxSinginDay)
                     {
                         transform.GetComponent<Image>().sprite = sevenGreenBG;
                     }

@@ -52,11 +52,11 @@ public class SingManagerScript : WEBTimeManagerScript
     {
         string currentTime = CurrentTime;
         string lastTime = LastSingInTime;
-        int[] get1 = GetTimeSqite(currentTime);
-        int[] get2 = GetTimeSqite(lastTime); ;
-        for (int i = 0; i < get1.Length - 3; i++)
+        int[] currentParts = GetTimeSqite(currentTime);
+        int[] lastParts = GetTimeSqite(lastTime); ;
+        for (int i = 0; i < currentParts.Length - 3; i++)
         {
-            if (get1[i] > get2[i])
+            if (currentParts[i] > lastParts[i])
             {
                 return true;
             }
@@ -72,15 +72,15 @@ public class SingManagerScript : WEBTimeManagerScript
     /// <returns></returns>
     static int[] GetTimeSqite(string _str)
     {
-        string ss = "[ ]|[/]|[:]";
-        string[] s = Regex.Split(_str, ss); 
-        int[] ss1 = new int[s.Length];
+        string pattern = "[ ]|[/]|[:]";
+        string[] parts = Regex.Split(_str, pattern); 
+        int[] values = new int[parts.Length];
      
-        for (int i = 0; i < s.Length; i++)
+        for (int i = 0; i < parts.Length; i++)
         {
           
-            ss1[i] = int.Parse(s[i]);
+            values[i] = int.Parse(parts[i]);
         }
-        return ss1;
+        return values;
     }
 }

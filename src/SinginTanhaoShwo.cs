@@ -26,7 +26,7 @@ public class SinginTanhaoShwo : MonoBehaviour
         for (int i = 3; i >= 0; i--)
         {
             //如果自身的领取奖励时间小于等于在线时长那么表示这个奖励可以领取
-            if (IDoRTime(i+1) <= WEBTimeManagerScript.CurrentOnLineTime)
+            if (OnlineTimeForId(i+1) <= WEBTimeManagerScript.CurrentOnLineTime)
             {
                 //id 大于领取次数,表示有可以领取的奖励
                 if (i+1 > OnLineTimeManagerScript.OnLineGetAwardCount)
@@ -43,7 +43,7 @@ public class SinginTanhaoShwo : MonoBehaviour
     /// </summary>
     /// <param name="id"></param>
     /// <returns></returns>
-    public int IDoRTime(int id)
+    public int OnlineTimeForId(int id)
     {
         switch (id)
         {

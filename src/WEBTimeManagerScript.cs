@@ -61,7 +61,7 @@ public class WEBTimeManagerScript : MonoBehaviour
     private float time;
     //判断更新
     private int tempCount;
-    private string url1 = "https://www.baidu.com";
+    private string timeUrl = "https://www.baidu.com";
     /// <summary>
     /// 更新间隔
     /// </summary>
@@ -99,7 +99,7 @@ public class WEBTimeManagerScript : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            StartCoroutine(IServerTime(url1));
+            StartCoroutine(IServerTime(timeUrl));
         }
     }
 
@@ -228,11 +228,11 @@ public class WEBTimeManagerScript : MonoBehaviour
     {
         string currentTime = CurrentTime;
         string lastTime = LastOnLineTime;
-        int[] get1 = GetTimeSqite(currentTime);
-        int[] get2 = GetTimeSqite(lastTime); ;
-        for (int i = 0; i < get1.Length - 3; i++)
+        int[] currentParts = GetTimeSqite(currentTime);
+        int[] lastParts = GetTimeSqite(lastTime); ;
+        for (int i = 0; i < currentParts.Length - 3; i++)
         {
-            if (get1[i] > get2[i])
+            if (currentParts[i] > lastParts[i])
             {
                 return true;
             }
@@ -247,16 +247,16 @@ public class WEBTimeManagerScript : MonoBehaviour
     /// <returns></returns>
     static int[] GetTimeSqite(string _str)
     {
-        string ss = "[ ]|[/]|[:]";
-        string[] s = Regex.Split(_str, ss); ;
-        int[] ss1 = new int[s.Length];
+        string pattern = "[ ]|[/]|[:]";
+        string[] parts = Regex.Split(_str, pattern); ;
+        int[] values = new int[parts.Length];
 
-        for (int i = 0; i < s.Length; i++)
+        for (int i = 0; i < parts.Length; i++)
         {
 
-            ss1[i] = int.Parse(s[i]);
+            values[i] = int.Parse(parts[i]);
         }
-        return ss1;
+        return values;
     }
 
     /// <summary>
@@ -268,9 +268,9 @@ public class WEBTimeManagerScript : MonoBehaviour
         {
             int[] current = GetTimeSqite(CurrentTime);
             int[] start = GetTimeSqite(startTimer_BeiJing);
-            int temp = CountSec(current[3], current[4], current[5]);
+            int currentSec = CountSec(current[3], current[4], current[5]);
             int startTime = CountSec(start[3], start[4], start[5]);
-            CurrentOnLineTime = temp - startTime+ LastUpLineTimerOnLine;
+            CurrentOnLineTime = currentSec - startTime+ LastUpLineTimerOnLine;
         }
     }
 
