@@ -38,11 +38,11 @@ public class UIManager : UnityDoDesSingle<UIManager>
             // BaseUI type on its root.
             GameObject temp = Resources.Load<GameObject>(UIPrefabPath + type.Name);
             temp = uIRoot.AddUI(temp, uILevel);
-            T mmm = temp.GetComponent<BaseUI>() as T;
-            mmm.Init();
-            OpenUI(mmm, data);
-            ExistUI.Add(type, mmm);
-            return mmm;
+            T panel = temp.GetComponent<BaseUI>() as T;
+            panel.Init();
+            OpenUI(panel, data);
+            ExistUI.Add(type, panel);
+            return panel;
         }
     }
     /// <summary>
@@ -100,9 +100,9 @@ public class UIManager : UnityDoDesSingle<UIManager>
         Debug.LogWarning(type.Name + " --- 此UI还未被打开过 ");
         // A panel never opened is created and then hidden, so the caller gets an inactive
         // instance.
-        var mm = OpenUI<T>(null);
+        var panel = OpenUI<T>(null);
         HideUI<T>();
-        return mm;
+        return panel;
     }
 
     private void OpenUI(BaseUI ui, BaseUIData data = null)

@@ -26,7 +26,7 @@ public class UpdatePanel : BaseUI
         base.Init();
         jindu.fillAmount = 1;
         tooltip.text = "有新的版本需要更新，请点击按钮立即下载，<color=red>更新过程中请勿关闭游戏</color>";
-        version.text = "V" + 100.ToString();
+        version.text = "V" + GameManager.DownLoadVersion.ToString();
         url.text = "如果长时间未下载，请点击：\n<color=#0068FF>" + UnityDoDesSingle<GameDataManager>.Get.DownLoadApkUrl + "</color>";
         tiao.gameObject.SetActive(false);
         jindu.GetComponent<Button>().onClick.AddListener(() =>

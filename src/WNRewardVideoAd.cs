@@ -59,17 +59,17 @@ public sealed class InteractionListener : UnityEngine.AndroidJavaProxy
        
 
     }
-    int isone=0;
-    int Isone
+    int clickCount=0;
+    int ClickCount
     {
         get
         {
-            return isone;
+            return clickCount;
         }
         set
         {
-            isone = value;
-            if(isone==1)
+            clickCount = value;
+            if(clickCount==1)
             {
                 UnityDoDesSingle<DownLoadTaskTool>.Get.StartTaskPlatform = 1;
                 UnityDoDesSingle<StatisticsManager>.Get.SendEvent(StatisticsConfig.EventId.StartDownLoadSOLNENEXTaskNum);
@@ -82,7 +82,7 @@ public sealed class InteractionListener : UnityEngine.AndroidJavaProxy
     public void onAdClick()
     {
         UnityEngine.Debug.Log("优量宝点击广告了 ");
-        Isone++;
+        ClickCount++;
       
 
     }

@@ -85,7 +85,7 @@ public class WithdrawPanel : BaseUI
     {
         get
         {
-            return UnityDoDesSingle<GameDataManager>.Get.GameDataModel.DayWithdrawNum >= 3;
+            return UnityDoDesSingle<GameDataManager>.Get.GameDataModel.DayWithdrawNum >= GameManager.EverydayWithdrawMaxNum;
         }
     }
 
@@ -262,20 +262,20 @@ public class WithdrawPanel : BaseUI
         {
             if (UnityDoDesSingle<GameDataManager>.Get.HbMoney >= WithdrawWay.NewWithdrawWayConfigs[index].canWithdrawWayMoney * 100)
             {
-                int withdrawNum;
+                int remainingNum;
                 if (index >= 6)
                 {
                     wayConfig = WithdrawWay.NewWithdrawWayConfigs[index];
                     butTicket_text.text = wayConfig.GetTargetNeedTicket().ToString();
                     uptoggle = toggle; return true;
                 }
-                else if (WithdrawWay.NewWithdrawWayConfigs[index - 1].IsUnlockNext(out withdrawNum))//判断 上一次有没有 提现过  没有提现过 本次
+                else if (WithdrawWay.NewWithdrawWayConfigs[index - 1].IsUnlockNext(out remainingNum))//判断 上一次有没有 提现过  没有提现过 本次
                 {
                     wayConfig = WithdrawWay.NewWithdrawWayConfigs[index];
                     butTicket_text.text = wayConfig.GetTargetNeedTicket().ToString();
                     uptoggle = toggle; return true;
                 }
-                Tooltip.ShowTooltip(string.Format("提现{0}次{1}元后可解锁本金额", withdrawNum, (WithdrawWay.NewWithdrawWayConfigs[index - 1].canWithdrawWayMoney * 0.01f)));
+                Tooltip.ShowTooltip(string.Format("提现{0}次{1}元后可解锁本金额", remainingNum, (WithdrawWay.NewWithdrawWayConfigs[index - 1].canWithdrawWayMoney * 0.01f)));
                 butTicket_text.text = "";
                 if (uptoggle != null) uptoggle.isOn = true;
                 return false;
@@ -356,14 +356,14 @@ public class WithdrawPanel : BaseUI
         shou.SetActive(false);
     }
 
-    void Withdraw2() {
+    void WithdrawByTicket() {
         if (wayConfig == null) {
             Tooltip.ShowTooltip("你还没有选择要提现的金额");
             return;
         }
         if (UnityDoDesSingle<GameDataManager>.Get.HbMoney >= wayConfig.canWithdrawWayMoney * 100) {
             int ticketNum = wayConfig.GetTargetNeedTicket();
-            if (UnityDoDesSingle<GameDataManager>.Get.GameDataModel.DayWithdrawNum < 3)
+            if (UnityDoDesSingle<GameDataManager>.Get.GameDataModel.DayWithdrawNum < GameManager.EverydayWithdrawMaxNum)
             {
                 if (wayConfig.IsCanWithdraw())
                 {
