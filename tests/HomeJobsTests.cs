@@ -1,4 +1,4 @@
-// Issue 6, jobs 5-7: the lucky wheel, the daily tasks and the cheats (秘籍) panel.
+// The lucky wheel, the daily tasks and the cheats (秘籍) panel.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

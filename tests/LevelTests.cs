@@ -1,4 +1,4 @@
-// Issue 6, jobs 1-4: playing a level, the hint button, the settlement and the open-red-envelope panel.
+// Playing a level, the hint button, the settlement and the open-red-envelope panel.
 using System.Linq;
 using UnityEngine;
 using Xunit;
